@@ -1,0 +1,36 @@
+using UnityEngine;
+
+/// <summary>
+/// Counts deaths and, from the second death on, shows and requests an interstitial ad unless the
+/// player has bought ad removal.
+/// </summary>
+public class ADController_G : MonoBehaviour
+{
+    // Placeholder: set the interstitial ad placement id of the ad service.
+    private const int HomePageAdPlacementId = 0;
+
+    public static ADController_G instance;
+    public int deathIndex = 0;
+    void Awake()
+    {
+        instance = this;
+    }
+
+    /// <summary>
+    /// The count is pre-incremented and never reset here. The first call gives 1 and shows nothing,
+    /// the second gives 2 and shows an ad, and every later death shows one too.
+    /// </summary>
+    public void Dead()
+    {
+        if (++deathIndex >=2)
+        {
+            // This compares enum order, so BannerAndITTalAD and any type after it, such as allAd,
+            // skip the ad.
+            if (GameManager.player.m_AdType >= Player.ADType.BannerAndITTalAD)
+                return;
+            WKAdPlacement.showHomePageAd(HomePageAdPlacementId);
+            WKAdPlacement.getHomePageAd(HomePageAdPlacementId, gameObject, MainPanelButtonsEventController_G.interstitialListener);
+        }
+        
+    }
+}

@@ -1,0 +1,6 @@
+public class AdmobStage : Layer
+{
+    public AdmobStage(int id, string adId) : base(id, adId)
+    {
+    }
+}

@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class BossDefeatPanelController_G : MonoBehaviour
+{
+}

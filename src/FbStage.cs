@@ -1,0 +1,6 @@
+public class FbStage : Layer
+{
+    public FbStage(int id, string adId) : base(id, adId)
+    {
+    }
+}

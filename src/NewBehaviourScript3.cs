@@ -1,0 +1,23 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+public class NewBehaviourScript3 : MonoBehaviour
+{
+    
+    void Awake()
+    {
+        List<KnifeInfo_G> knifeInfos = XMLToolScript.Instance.AnalysisKnifeXml("KnifeXml");
+        Debug.Log(knifeInfos.Count);
+
+        SQLiteKnifeInfoTableTool_G.Instance.SQLDeleteInfo("KnifeInfoTable", string.Empty);
+        for (int i = 0; i < knifeInfos.Count; i++)
+        {
+            SQLiteKnifeInfoTableTool_G.Instance.SQLAddKnifeInfoTableInfo(knifeInfos[i]);
+        }
+        Dictionary<string, KnifeInfo_G> dic = SQLiteKnifeInfoTableTool_G.Instance.SQLGetAllKnifeInfoTableInfo(string.Empty);
+        Debug.Log(dic.Count);
+    }
+
+
+}

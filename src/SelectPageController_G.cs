@@ -1,0 +1,27 @@
+using UnityEngine;
+using UnityEngine.UI;
+/// <summary>
+/// ui面板，刀的种类选择页面中的各项控制
+/// </summary>
+public class SelectPageController_G : MonoBehaviour
+{
+    private Toggle btn;
+    void Awake()
+    {
+        btn = transform.GetComponent<Toggle>();
+        btn.onValueChanged.AddListener((bool a) =>
+        {
+            if (a)
+            {
+                KnifePageMoveController_G.Instance.TargetPage = GameSettingConst_G._PAGE_ALLKINDSKNIFE_startPage[transform.GetSiblingIndex()];
+                KnifePageMoveController_G.Instance.TargetValue = GameSettingConst_G._PAGE_ALLKINDSKNIFE_startPage[transform.GetSiblingIndex()] / 2f;
+                KnifePageMoveController_G.Instance.NeedMove = true;
+                transform.GetChild(1).gameObject.SetActive(false);
+            }
+            else
+            {
+                transform.GetChild(1).gameObject.SetActive(true);
+            }
+        });
+    }
+}

@@ -1,0 +1,6 @@
+public class U3DStage : Layer
+{
+    public U3DStage(int id, string adId) : base(id, adId)
+    {
+    }
+}

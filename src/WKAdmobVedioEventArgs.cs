@@ -1,0 +1,8 @@
+using System;
+using GoogleMobileAds.Api;
+
+public class WKAdmobVedioEventArgs : EventArgs
+{
+    public string adUnitId;
+    public WKRewardVedioAdListener adListener;
+}

@@ -6,8 +6,8 @@ using UnityEngine;
 /// </summary>
 public class ADController_G : MonoBehaviour
 {
-    // Placeholder: set the interstitial ad placement id of the ad service.
-    private const int HomePageAdPlacementId = 0;
+    // Ad mode sequence of the home page interstitial, as the main panel requests it.
+    private const int HomePageAdPlacementId = WKAdMode.Seq_Admob_FB_Admob_FB_Admob_FB;
 
     public static ADController_G instance;
     public int deathIndex = 0;

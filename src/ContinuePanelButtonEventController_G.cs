@@ -7,7 +7,7 @@ using UnityEngine.UI;
 public class ContinuePanelButtonEventController_G : MonoBehaviour
 {
     public static ContinuePanelButtonEventController_G instance;
-    private const int RewardVideoAdPlacementId = 0;
+    private const int RewardVideoAdPlacementId = WKAdMode.Seq_FB_Admob_FB_Admob_FB_Admob;
     private float timer = 0;
     private float timer1 = 0;
     private Text score;

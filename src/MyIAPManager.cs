@@ -144,7 +144,7 @@ public class MyIAPManager:IStoreListener
 			GameManager.player.m_AdType=Player.ADType.allAd;
 		}
 		// 如果钱包里面是去除横幅和插屏广告（IAP）的商品ID
-		if (string.Equals (e.purchasedProduct.definition.id, product_ADS_NonConsumable, System.StringComparison.Ordinal)&&GameManager.player.m_AdType==Player.ADType.allAd) {
+		if (string.Equals (e.purchasedProduct.definition.id, product_ADS_NonConsumable, System.StringComparison.Ordinal)&&GameManager.player.m_AdType!=Player.ADType.allAd) {
 			GameManager.player.m_AdType=Player.ADType.BannerAndITTalAD;
 		}
 		#region//购买成功更新UI

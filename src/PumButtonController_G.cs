@@ -10,8 +10,8 @@ using UnityEngine.UI;
 /// </summary>
 public class PumButtonController_G : MonoBehaviour
 {
-    // Placeholder: set the reward video ad placement id of the ad service.
-    private const int RewardVideoAdPlacementId = 0;
+    // Ad mode sequence of the reward video, as the other panels request it.
+    private const int RewardVideoAdPlacementId = WKAdMode.Seq_FB_Admob_FB_Admob_FB_Admob;
 
     /// <summary>
     /// Entries are only ever added, never removed.

@@ -2,7 +2,7 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 
-public class ShowTool : MonoBehaviour {
+public class ShowLogTool : MonoBehaviour {
     public static bool showFlag = true;
     public static int logCount=45;
     void Start() {
@@ -29,6 +29,13 @@ public class ShowTool : MonoBehaviour {
         foreach (string temp in logQueue) {
             m_ShowLog = m_ShowLog + "\r\n" + temp;
         }
+    }
+
+    /// <summary>
+    /// 在控制台打印log（有ShowLogTool时也进入终端队列）
+    /// </summary>
+    public static void Log(object message) {
+        Debug.Log(message);
     }
 
     void OnGUI() {

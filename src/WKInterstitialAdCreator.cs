@@ -1,5 +1,6 @@
 using AudienceNetwork;
 using GoogleMobileAds.Api;
+using InterstitialAd = GoogleMobileAds.Api.InterstitialAd;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

@@ -55,3 +55,34 @@ public class SqlTextTests
         Assert.Equal("''", SQLiteTool_G.Instance.StringToSQLString(null));
     }
 }
+
+public class MessageCenterTests
+{
+    [Fact]
+    public void StoreMessagesReachTheAdRemovalButtons()
+    {
+        GameManager.player = new Player(1, 1, 0, 0, 0, 0, 0, 0, 1, 1, 0, 0, 0, 0, 0, 0, 0, 0, 0, "knife_0_1", Player.ADType.TypeDefault, (Player.VipType)0);
+        UnityEngine.GameObject go = new UnityEngine.GameObject("ADBtn");
+        go.SetActive(false);
+        ADBtnScript buttons = go.AddComponent<ADBtnScript>();
+        buttons.ADS_price = new UnityEngine.GameObject("price").AddComponent<UnityEngine.UI.Text>();
+        buttons.ADS_ContinueAD_price = new UnityEngine.GameObject("continuePrice").AddComponent<UnityEngine.UI.Text>();
+        buttons.ADS_btn = new UnityEngine.GameObject("btn").AddComponent<UnityEngine.UI.Button>();
+        buttons.ADS_ContinueAD_btn = new UnityEngine.GameObject("continueBtn").AddComponent<UnityEngine.UI.Button>();
+        buttons.ADS_Purchased = new UnityEngine.GameObject("purchased").transform;
+        buttons.ADS_ContinueAD_Purchased = new UnityEngine.GameObject("continuePurchased").transform;
+        go.SetActive(true);
+        Assert.Equal("loading", buttons.ADS_price.text);
+
+        Singleton<MessageCenter>.Instance.DispatchMessage((ushort)MessageType.MSG_CONNECT_IAT_SUCCESS, "$0.99");
+        Singleton<MessageCenter>.Instance.DispatchMessage((ushort)MessageType.MSG_CONNECT_IAT_SUCCESS_CONTINUEAD, "$2.99");
+        Assert.Equal("$0.99", buttons.ADS_price.text);
+        Assert.Equal("$2.99", buttons.ADS_ContinueAD_price.text);
+
+        GameManager.player = new Player(1, 1, 0, 0, 0, 0, 0, 0, 1, 1, 0, 0, 0, 0, 0, 0, 0, 0, 0, "knife_0_1", Player.ADType.allAd, (Player.VipType)0);
+        Singleton<MessageCenter>.Instance.DispatchMessage((ushort)MessageType.MSG_PURCHASESUCCESS, (float)Player.ADType.allAd);
+        Assert.Equal("Purchased", buttons.ADS_ContinueAD_price.text);
+        Assert.False(buttons.ADS_btn.interactable);
+        Assert.True(buttons.ADS_Purchased.gameObject.activeSelf);
+    }
+}

@@ -1,0 +1,17 @@
+// Job 1: launch to the main panel.
+using Xunit;
+
+public class LaunchTests
+{
+    [Fact]
+    public void LaunchShowsTheMainPanelWithBestScoreStageAndShopProgress()
+    {
+        string output = HostSession.Play(HostSession.NewPlayer(), "show", "click MainPanel_P KnifeShop_FW", "click KnifeShopPanel_P/Header_SW FlipButtonRight_FW", "show", "quit");
+        Assert.Contains("[MainPanel_P]", output);
+        Assert.Contains("Score_FW: \"0\"", output);
+        Assert.Contains("Stage_FW: \"0\"", output);
+        Assert.Contains("MovieProgressSlider_FW = 0", HostSession.LastShow(output));
+        Assert.Contains("Progress: \"0/16\"", HostSession.LastShow(output));
+        Assert.DoesNotContain("[Exception]", output);
+    }
+}

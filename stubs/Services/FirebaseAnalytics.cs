@@ -1,5 +1,6 @@
 // Stand-in for the Firebase Analytics service (namespace Firebase.Analytics): LogEvent keeps each
-// event with its parameters in FirebaseAnalytics.LoggedEvents, in order, for tests to read.
+// event with its parameters in FirebaseAnalytics.LoggedEvents, in order, for tests to read, and
+// writes one line per event to standard error ("[analytics] Name(param=value)") for the host's runs.
 using System.Collections.Generic;
 
 namespace Firebase.Analytics
@@ -35,7 +36,9 @@ namespace Firebase.Analytics
         private static void Log(string name, string parameterName, object parameterValue)
         {
             if (string.IsNullOrEmpty(name)) return;
-            lock (LoggedEvents) LoggedEvents.Add(new LoggedEvent(name, parameterName, parameterValue));
+            LoggedEvent e = new LoggedEvent(name, parameterName, parameterValue);
+            lock (LoggedEvents) LoggedEvents.Add(e);
+            System.Console.Error.WriteLine("[analytics] " + e);
         }
     }
 }

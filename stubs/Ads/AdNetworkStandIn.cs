@@ -2,7 +2,7 @@
 // network on this machine that the GoogleMobileAds.Api, AudienceNetwork and UnityEngine.Advertisements
 // stand-ins share. As the SDKs post their answers back to the main thread, every answer comes on the
 // engine's next frame. Tests and the host steer it: SetFill / NoFillUnits decide whether a request
-// fills; Record lists what the player was shown.
+// fills; Record lists what the player was shown, and each entry also goes to standard error as "[ads] entry".
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -101,6 +101,7 @@ public static class AdNetworkStandIn
     internal static void Note(string entry)
     {
         Record.Add(entry);
+        Console.Error.WriteLine("[ads] " + entry);
     }
 
     private class Pump : MonoBehaviour

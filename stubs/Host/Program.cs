@@ -88,6 +88,7 @@ static class Program
     {
         StringBuilder sb = new StringBuilder();
         foreach (Transform t in Scene.Canvas.transform) Describe(t, 0, sb);
+        if (LoadNextStage_G.Instance != null && LoadNextStage_G.Instance.currentTurnplate.gameObject.activeInHierarchy) sb.AppendLine("  turnplate z: " + LoadNextStage_G.Instance.currentTurnplate.localEulerAngles.z.ToString("0.#", System.Globalization.CultureInfo.InvariantCulture));
         foreach (string label in PlayerLoop.DrawGUI().Where(l => !string.IsNullOrEmpty(l)))
             foreach (string l in label.Split(new[] { "\r\n", "\n", "\r" }, StringSplitOptions.RemoveEmptyEntries))
                 sb.AppendLine("  screen log: " + l);

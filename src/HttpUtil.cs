@@ -18,14 +18,14 @@ public class HttpUtil {
     public const int TIMEOUT_MS = 3000;
 
     /// <summary>
-    /// 上传崩溃日志（后台线程，不阻塞游戏）
+    /// 上传崩溃日志（独立线程，不阻塞游戏；退出时等上传结束）
     /// </summary>
     public static void uploadCrashFile(List<string> urls, string content) {
         if (urls == null || urls.Count == 0 || string.IsNullOrEmpty(content)) {
             return;
         }
         List<string> targets = new List<string>(urls);
-        ThreadPool.QueueUserWorkItem(state => postToFirst(targets, content, "text/plain; charset=utf-8"));
+        new Thread(() => postToFirst(targets, content, "text/plain; charset=utf-8")) { IsBackground = false }.Start();
     }
 
     /// <summary>

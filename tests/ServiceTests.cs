@@ -1,0 +1,218 @@
+// Jobs 10, 11, 12, 15: reward videos and banners, ad-removal purchases, the leaderboard, error reports.
+using System;
+using System.Linq;
+using GooglePlayGames;
+using Services;
+using UnityEngine;
+using UnityEngine.Purchasing;
+using UnityEngine.UI;
+using Xunit;
+
+public class ServiceHostTests
+{
+    [Fact]
+    public void VideoForPumpkinsIsShownRewardedAndTheNextRequestedOnClose()
+    {
+        string output = HostSession.Play(HostSession.NewPlayer(), "click MainPanel_P KnifeShop_FW",
+            "click KnifeShopPanel_P MovieAppleButton_FW", "show", "quit");
+        string screen = HostSession.LastShow(output);
+        Assert.Contains("Banner HandleAdLoaded", screen);
+        Assert.Contains("PresentCount_FW: \"60\"", screen);
+        int closed = screen.IndexOf("FBHandleRewardVideoClose", StringComparison.Ordinal);
+        Assert.True(closed > 0 && screen.IndexOf("getRewardVedioAd", closed, StringComparison.Ordinal) > closed);
+    }
+
+    [Fact]
+    public void AdRemovalShowsPricesAndAnUnpaidPurchaseChangesNothing()
+    {
+        string player = HostSession.NewPlayer();
+        string output = HostSession.Play(player, "click MainPanel_P SettingButton_FW", "click SettingPanel_P ADS_btn",
+            "click SettingPanel_P ADS_ContinueAD_btn", "show", "quit");
+        string screen = HostSession.LastShow(output);
+        Assert.Contains("Price: \"$2.99\"", screen);
+        Assert.Contains("Price: \"$1.99\"", screen);
+        Assert.DoesNotContain("Purchased", screen);
+        Assert.Equal(0L, PlayerDb.Scalar(player, PlayerDb.Game, "select m_AdType from PlayerTable"));
+    }
+
+    [Fact]
+    public void LeaderboardFromTheRestartPanelSignsInAndReportsTheFourScores()
+    {
+        string output = HostSession.Play(HostSession.NewPlayer(), "click MainPanel_P ClassicModeButton_FW", "wait 1", "tap",
+            "hit turnplate", "wait 0.5", "tap", "hit knife", "out", "wait 1", "click RestartPanel_P GameRankButton_FW", "show", "quit");
+        string screen = HostSession.LastShow(output);
+        Assert.Contains("success:True", screen);
+        Assert.Equal(4, screen.Split('\n').Count(l => l.Contains("screen log: 分数") && l.Contains("处理成功")));
+    }
+
+    [Fact]
+    public void AnErrorOfTheGameShowsOnScreenAndReachesTheCrashServer()
+    {
+        using (ReportServer server = new ReportServer(0).Start())
+        {
+            // The shop's VIP page toggle names page 3 of a three-page shop: the page move fails.
+            string output = HostSession.Play(HostSession.NewPlayer(), i => i.EnvironmentVariables[HttpUtil.REPORT_SERVER_SETTING] = server.BaseUrl,
+                "click MainPanel_P KnifeShop_FW", "click KnifeShopPanel_P/Header_SW VIP_FW", "show", "wait 1", "quit");
+            Assert.Contains("screen log: ArgumentOutOfRangeException", HostSession.LastShow(output));
+            Assert.True(server.WaitFor("/crash/report", 1, 5000));
+            string report = server.Bodies("/crash/report")[0];
+            Assert.Contains("Exception:", report);
+            Assert.Contains("ArgumentOutOfRangeException", report);
+            Assert.Contains("pname: ", report);
+        }
+    }
+}
+
+[Collection("Database")]
+public class ServiceInProcessTests
+{
+    public ServiceInProcessTests() { InProcessDatabase.Use(); }
+
+    static Player NewPlayer(Player.ADType adType) =>
+        new Player(1, 1, 0, 0, 50, 3, 70, 4, 1, 1, 0, 0, 0, 0, 0, 0, 0, 0, 0, "knife_0_1", adType, (Player.VipType)0);
+
+    static void NoVideos(bool fill)
+    {
+        AdNetworkStandIn.Reset();
+        foreach (AdNetworkStandIn.Network n in Enum.GetValues(typeof(AdNetworkStandIn.Network))) AdNetworkStandIn.SetFill(n, fill);
+        WKVideoAdRequester.DestroyWhenExist();
+        WKVideoAdRequester.Admob_STATUS = WKVideoAdRequester.AdStatus.NotLoad;
+    }
+
+    static void Answers()
+    {
+        for (int i = 0; i < 10; i++) AdNetworkStandIn.RunPending();
+    }
+
+    [Fact]
+    public void RewardVideoFallsBackAlongTheLayersAndTellsTheListenerWhenAllFail()
+    {
+        NoVideos(true);
+        AdNetworkStandIn.SetFill(AdNetworkStandIn.Network.AudienceNetwork, false);
+        WKRewardVedioAdListener listener = new WKRewardVedioAdListener();
+        string loaded = null, failed = null;
+        listener.AdLoadedEvent += (s, id) => loaded = id;
+        listener.AdFailedToLoadEvent += (s, id, e) => failed = id;
+        GameObject go = new GameObject("ads");
+
+        WKAdPlacement.getRewardVedioAd(go, WKAdMode.Seq_FB_Admob_FB_Admob_FB_Admob, listener);
+        Answers();
+        Assert.Equal(WKAdIds.admobCPM1_1, loaded);           // FB first layer gives no fill: the next layer
+        Assert.Null(failed);
+
+        NoVideos(false);
+        loaded = null;
+        WKAdPlacement.getRewardVedioAd(go, WKAdMode.Seq_FB_Admob_FB_Admob_FB_Admob, listener);
+        Answers();
+        Assert.Null(loaded);
+        Assert.Equal(WKAdIds.admobFill_1, failed);           // the last layer's id
+        Assert.False(WKVideoAdRequester.VideoExists());
+    }
+
+    [Fact]
+    public void WithoutVideoThePumpkinButtonsGrayAndTheLoadingPanelWaitsFiveSeconds()
+    {
+        NoVideos(false);
+        GameObject button = new GameObject("MovieButton");
+        button.SetActive(false);
+        Image face = new GameObject("Face").AddComponent<Image>();
+        face.transform.SetParent(button.transform, false);
+        Material gray = new Material { name = "gray" };
+        button.AddComponent<PumButtonController_G>().gray_Material = gray;
+        button.SetActive(true);
+        PumButtonController_G.ChangeAllPumButtonState(true);
+
+        PumButtonController_G.ChangeAllPumButtonState();
+        Assert.Same(gray, face.material);
+
+        GameObject loading = new GameObject("LoadingPanel");
+        loading.AddComponent<LoadingPanel>();
+        Assert.False(RestartPanelButtonEventController_G.OnLoadingShowAd(WKAdMode.RewardVedioShowType.GetCoin));
+        Assert.True(loading.activeSelf);
+        for (int i = 0; i < 4 * 60; i++) PlayerLoop.Frame(1f / 60);
+        Assert.True(loading.activeSelf);
+        for (int i = 0; i < 75; i++) PlayerLoop.Frame(1f / 60);
+        Assert.False(loading.activeSelf);
+
+        NoVideos(true);
+        PumButtonController_G.ChangeAllPumButtonState();     // requests a video
+        Answers();
+        PumButtonController_G.ChangeAllPumButtonState();
+        Assert.Null(face.material);
+    }
+
+    [Fact]
+    public void PaidAdRemovalSetsTheAdTypeShowsPurchasedDropsTheBannerAndSendsThePayLog()
+    {
+        GameManager.player = NewPlayer(Player.ADType.TypeDefault);
+        GameObject go = new GameObject("ADBtn");
+        go.SetActive(false);
+        ADBtnScript buttons = go.AddComponent<ADBtnScript>();
+        buttons.ADS_price = new GameObject("price").AddComponent<Text>();
+        buttons.ADS_ContinueAD_price = new GameObject("continuePrice").AddComponent<Text>();
+        buttons.ADS_btn = new GameObject("btn").AddComponent<Button>();
+        buttons.ADS_ContinueAD_btn = new GameObject("continueBtn").AddComponent<Button>();
+        buttons.ADS_Purchased = new GameObject("purchased").transform;
+        buttons.ADS_ContinueAD_Purchased = new GameObject("continuePurchased").transform;
+        go.SetActive(true);
+        AdNetworkStandIn.Reset();
+        WKBannerAdRequester.getBanner_Admob_Admob();
+        Answers();
+
+        using (ReportServer server = new ReportServer(0).Start())
+        {
+            Environment.SetEnvironmentVariable(HttpUtil.REPORT_SERVER_SETTING, server.BaseUrl);
+            try
+            {
+                MyIAPManager.Instance.ConnectIAP();
+                Assert.Equal("$1.99", buttons.ADS_price.text);
+                buttons.ADS_btn.onClick.Invoke();                           // answered unpaid
+                Assert.Equal(Player.ADType.TypeDefault, GameManager.player.m_AdType);
+
+                StandInStore.Paid = true;                                   // test only
+                buttons.ADS_btn.onClick.Invoke();
+                Assert.Equal(Player.ADType.BannerAndITTalAD, GameManager.player.m_AdType);
+                Assert.Equal("Purchased", buttons.ADS_price.text);
+                Assert.Contains(AdNetworkStandIn.Record, r => r.StartsWith("admob banner destroy"));
+                buttons.ADS_ContinueAD_btn.onClick.Invoke();
+                Assert.Equal(Player.ADType.allAd, GameManager.player.m_AdType);
+                Assert.Equal("Purchased", buttons.ADS_ContinueAD_price.text);
+                buttons.ADS_btn.onClick.Invoke();                           // allAd is kept
+                Assert.Equal(Player.ADType.allAd, GameManager.player.m_AdType);
+                Assert.Equal((long)Player.ADType.allAd, Convert.ToInt64(SqlPlayerInfoTableTool.Instance.SelectInfo(PlayerTable.TableAttribute.m_AdType, string.Empty)));
+
+                Assert.True(server.WaitFor("/iab", 3, 5000));
+                string log = server.Bodies("/iab")[0];
+                Assert.Contains("kl.adfree.banner_insert.v1", log);
+                Assert.Contains("\"aid\"", log);
+            }
+            finally
+            {
+                StandInStore.Paid = false;
+                Environment.SetEnvironmentVariable(HttpUtil.REPORT_SERVER_SETTING, null);
+            }
+        }
+    }
+
+    [Fact]
+    public void LeaderboardSignInFailureHidesTheLoadingPanelAndSuccessReportsTheBestScores()
+    {
+        GameManager.player = NewPlayer(Player.ADType.TypeDefault);
+        LoadingPanel.m_LoadingPanel = new GameObject("LoadingPanel");
+        PlayGamesPlatform.ReportedScores.Clear();
+        int shown = PlayGamesPlatform.LeaderboardShownCount;
+        PlayGamesPlatform.SignInFails = true;
+        try
+        {
+            LeaderBoard.Instance.ReportScore();
+            Assert.False(LoadingPanel.m_LoadingPanel.activeSelf);
+            Assert.Empty(PlayGamesPlatform.ReportedScores);
+        }
+        finally { PlayGamesPlatform.SignInFails = false; }
+
+        LeaderBoard.Instance.ReportScore();
+        Assert.Equal(new long[] { 50, 3, 70, 4 }, PlayGamesPlatform.ReportedScores.Select(s => s.Score));
+        Assert.Equal(shown + 1, PlayGamesPlatform.LeaderboardShownCount);
+        Assert.False(LoadingPanel.m_LoadingPanel.activeSelf);
+    }
+}

@@ -3,10 +3,8 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
-using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
-using Mono.Data.Sqlite;
 using Xunit;
 
 public class PlayTests
@@ -20,19 +18,7 @@ public class PlayTests
         Regex.Matches(output, @"> show\n(.*?)(?=\n> |\n--- stderr)", RegexOptions.Singleline).Cast<Match>().Select(m => m.Groups[1].Value).ToArray();
 
     /// <summary>One value of the player's saved data (the device's copy of the player database).</summary>
-    static object Saved(string player, string sql, string value = null)
-    {
-        using (SqliteConnection db = new SqliteConnection("Data Source=" + Path.Combine(player, "files") + "wowo1"))
-        {
-            db.Open();
-            using (SqliteCommand cmd = db.CreateCommand())
-            {
-                cmd.CommandText = sql;
-                cmd.Parameters.AddWithValue("@v", value);
-                return cmd.ExecuteScalar();
-            }
-        }
-    }
+    static object Saved(string player, string sql, params object[] args) => PlayerDb.Scalar(player, PlayerDb.Game, sql, args);
 
     static readonly string[] Classic = { "click MainPanel_P ClassicModeButton_FW" };
     static readonly string[] Hit = { "tap", "hit turnplate" };
@@ -99,9 +85,9 @@ public class PlayTests
         Assert.Contains("opened URL market://details?id=", shows[7]);
         Assert.DoesNotContain("[Exception]", output);
         foreach (string knife in new[] { "knife_2_1", "knife_2_2" })
-            Assert.Equal(1L, Convert.ToInt64(Saved(player, "select KnifeUnLock from KnifeInfoTable where KnifeName = @v", knife)));
+            Assert.Equal(1L, Convert.ToInt64(Saved(player, "select KnifeUnLock from KnifeInfoTable where KnifeName = @p0", knife)));
         foreach (string stage in new[] { "stage 5", "stage 10" })
-            Assert.Equal(1L, Convert.ToInt64(Saved(player, "select UnLock from StageInfoTable where StageName = @v", stage)));
+            Assert.Equal(1L, Convert.ToInt64(Saved(player, "select UnLock from StageInfoTable where StageName = @p0", stage)));
         Assert.Equal("knife_2_1", Saved(player, "select LastKnifeName from PlayerTable"));
     }
 

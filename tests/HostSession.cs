@@ -3,6 +3,8 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
 
 static class HostSession
 {
@@ -40,11 +42,10 @@ static class HostSession
         }
     }
 
+    /// <summary>The output of each `show` in a run, in order.</summary>
+    public static string[] Shows(string output) =>
+        Regex.Matches(output, @"> show\n(.*?)(?=\n> |\n--- stderr)", RegexOptions.Singleline).Cast<Match>().Select(m => m.Groups[1].Value).ToArray();
+
     /// <summary>The output of the last `show` in a run.</summary>
-    public static string LastShow(string output)
-    {
-        int at = output.LastIndexOf("> show", StringComparison.Ordinal);
-        int end = output.IndexOf("\n> ", at + 1, StringComparison.Ordinal);
-        return end < 0 ? output.Substring(at) : output.Substring(at, end - at);
-    }
+    public static string LastShow(string output) => Shows(output).Last();
 }

@@ -13,10 +13,6 @@ public class PlayTests
 
     static string Play(string player, params IEnumerable<string>[] parts) => HostSession.Play(player, parts.SelectMany(p => p).ToArray());
 
-    /// <summary>The output of each `show`, in order.</summary>
-    static string[] Shows(string output) =>
-        Regex.Matches(output, @"> show\n(.*?)(?=\n> |\n--- stderr)", RegexOptions.Singleline).Cast<Match>().Select(m => m.Groups[1].Value).ToArray();
-
     /// <summary>One value of the player's saved data (the device's copy of the player database).</summary>
     static object Saved(string player, string sql, params object[] args) => PlayerDb.Scalar(player, PlayerDb.Game, sql, args);
 
@@ -34,7 +30,7 @@ public class PlayTests
             // stage 2: the 6th hit within 1.5 s of the last is grade C (x1.2); a 2 s pause starts the streak again
             new[] { "tap", "hit apple", "hit turnplate", "show", "wait 2", "tap", "hit turnplate", "show" }, Times(4, Hit),
             new[] { "out", "show" }, Times(7, Hit), new[] { "out", "show", "quit" });
-        string[] shows = Shows(output);
+        string[] shows = HostSession.Shows(output);
         Assert.Contains("CurrentStage_FW: \"stage 1\"", shows[0]);
         Assert.Contains("Score_FW: \"10\"", shows[0]);
         Assert.Contains("MoveUpText(Clone): \"+10\"", shows[0]);
@@ -66,7 +62,7 @@ public class PlayTests
         string output = Play(player, Classic, Times(4, Skip), new[] { "wait 3" }, Times(5, Skip), new[] { "show", "wait 3", "show" }, Times(9, Hit),
             new[] { "out", "show" }, Die, new[] { "show", "wait 11", "show", "click BossKnifeWindows_P EquipButton_FW", "show",
             "click BossKnifeWindows_P BackButton_FW", "show", "click RateGame_P YES_FW", "show", "quit" });
-        string[] shows = Shows(output);
+        string[] shows = HostSession.Shows(output);
         Assert.Contains("CurrentStage_FW: \"stage 10\"", shows[0]);
         Assert.Contains("[IsBoosPanel_P]", shows[0]);
         Assert.Contains("Quality: \"RARE\"", shows[0]);
@@ -98,7 +94,7 @@ public class PlayTests
         string output = Play(player, new[] { "click MainPanel_P PlayStart_FW", "down 0 900", "up 0 900", "hit turnplate",
             "down 0 0", "drag 300 0", "drag -300 100", "up -300 100", "hit turnplate" }, Times(4, "down 0 0", "drag 50 0", "up 50 0", "hit turnplate"),
             new[] { "out", "show", "down 0 0", "up 0 0", "hit knife", "out", "show", "click RestartPanel_P HomeButton_FW", "show", "quit" });
-        string[] shows = Shows(output);
+        string[] shows = HostSession.Shows(output);
         // a press above the turnplate does not aim; its release shoots nothing
         Assert.Contains("> hit turnplate\nerror: no knife in flight", output);
         Assert.Contains("CurrentStage_FW: \"stage 2\"", shows[0]);
@@ -151,7 +147,7 @@ public class PlayTests
             new[] { "show", "click RestartPanel_P KnifeShop_FW", "show", "click KnifeShopPanel_P BackButton_FW", "click RestartPanel_P VisitButton_FW",
             "click RestartPanel_P ReStartButton_FW", "show" }, Hit, Die,
             new[] { "click RestartPanel_P MovieButton_FW", "wait 0.5", "click RestartPanel_P HomeButton_FW", "show", "quit" });
-        string[] shows = Shows(output);
+        string[] shows = HostSession.Shows(output);
         Assert.Contains("[StagePanel_P]", shows[0]);
         Assert.DoesNotContain("[ContinuePanel_P]", shows[0]); // only once the knife has fallen
         Assert.Contains("[ContinuePanel_P]", shows[1]);
@@ -182,7 +178,7 @@ public class PlayTests
         Saved(player, "update PlayerTable set m_AdType = 2");
         string output = Play(player, Classic, Times(3, Skip), Hit, Die, new[] { "click ContinuePanel_P ContinueButton_FW", "show" }, Hit, Die,
             new[] { "click RestartPanel_P ReStartButton_FW" }, Hit, Die, new[] { "show", "quit" });
-        string[] shows = Shows(output);
+        string[] shows = HostSession.Shows(output);
         Assert.DoesNotContain("[ContinuePanel_P]", shows[0]);
         Assert.Contains("Stage_FW: \"STAGE 1\"", shows[1]);
         Assert.DoesNotContain("[ads] fb video", output);

@@ -13,9 +13,6 @@ public class ShopTests
 
     static string Db(string player, string sql) => PlayerDb.Scalar(player, PlayerDb.Game, sql).ToString();
 
-    static string[] Shows(string output) =>
-        output.Split(new[] { "> show" }, System.StringSplitOptions.None).Skip(1).ToArray();
-
     [Fact]
     public void PickUnlockWithPumpkinsAndVideosFlipPagesAndEquipForTheNextGame()
     {
@@ -29,7 +26,7 @@ public class ShopTests
             "click KnifeShopPanel_P MovieUnLockButton_FW", "wait 0.2", "show",
             "click KnifeShopPanel_P/Header_SW FlipButtonRight_FW", "wait 1", "pick knife_2_1", "show",
             "pick knife_0_2", "pick knife_0_2", "show", "quit" });
-        string[] s = Shows(HostSession.Play(player, commands.ToArray()));
+        string[] s = HostSession.Shows(HostSession.Play(player, commands.ToArray()));
 
         Assert.Contains("Price: \"100\"", s[0]);                        // locked apple knife: its price
         Assert.Contains("NO ENOUGH PUMPKINS", s[0]);
@@ -55,7 +52,7 @@ public class ShopTests
 
         // Next game: a defeated boss's knife shows as such; the equipped knife is the shop's selection.
         PlayerDb.Scalar(player, PlayerDb.Game, "update KnifeInfoTable set KnifeUnLock = 1 where KnifeName = 'knife_2_1'");
-        s = Shows(HostSession.Play(player, Open, "pick knife_0_2", "show", Open, "click KnifeShopPanel_P/Header_SW BOSS_FW", "wait 1",
+        s = HostSession.Shows(HostSession.Play(player, Open, "pick knife_0_2", "show", Open, "click KnifeShopPanel_P/Header_SW BOSS_FW", "wait 1",
             "pick knife_2_1", "show", "pick knife_2_2", "show", "click KnifeShopPanel_P BackButton_FW", "show", "quit"));
         Assert.Contains("[MainPanel_P]", s[0]);                         // one pick: already selected
         Assert.DoesNotContain("[KnifeShopPanel_P]", s[0]);
@@ -72,7 +69,7 @@ public class ShopTests
         var commands = new List<string> { Open };
         commands.AddRange(Videos(6));
         commands.AddRange(new[] { "click KnifeShopPanel_P AppleRandomButton_FW", "show", "wait 2.5", "show", "quit" });
-        string[] s = Shows(HostSession.Play(player, commands.ToArray()));
+        string[] s = HostSession.Shows(HostSession.Play(player, commands.ToArray()));
 
         Assert.DoesNotContain("AppleRandomButton_FW (button)", s[0]);   // hopping
         Assert.Contains("AppleRandomButton_FW (button)", s[1]);
@@ -88,7 +85,7 @@ public class ShopTests
         commands.AddRange(Videos(40));
         for (int i = 2; i <= 11; i++) commands.AddRange(new[] { "pick knife_0_" + i, "click KnifeShopPanel_P AppleUnLockButton_FW" });
         commands.AddRange(new[] { "click KnifeShopPanel_P AppleRandomButton_FW", "show", "wait 2.5", "show", "quit" });
-        string[] s = Shows(HostSession.Play(player, commands.ToArray()));
+        string[] s = HostSession.Shows(HostSession.Play(player, commands.ToArray()));
 
         Assert.Equal("50", Db(player, "select PlayerGloadCount from PlayerTable"));     // 2400 - 2000 - 350
         Assert.Equal("1", Db(player, "select KnifeUnLock from KnifeInfoTable where KnifeName = 'knife_0_12'"));

@@ -1,5 +1,6 @@
 // Jobs 10, 11, 12, 15: reward videos and banners, ad-removal purchases, the leaderboard, error reports.
 using System;
+using System.IO;
 using System.Linq;
 using GooglePlayGames;
 using Services;
@@ -48,18 +49,15 @@ public class ServiceHostTests
     [Fact]
     public void AnErrorOfTheGameShowsOnScreenAndReachesTheCrashServer()
     {
-        using (ReportServer server = new ReportServer(0).Start())
-        {
-            // The shop's VIP page toggle names page 3 of a three-page shop: the page move fails.
-            string output = HostSession.Play(HostSession.NewPlayer(), i => i.EnvironmentVariables[HttpUtil.REPORT_SERVER_SETTING] = server.BaseUrl,
-                "click MainPanel_P KnifeShop_FW", "click KnifeShopPanel_P/Header_SW VIP_FW", "show", "wait 1", "quit");
-            Assert.Contains("screen log: ArgumentOutOfRangeException", HostSession.LastShow(output));
-            Assert.True(server.WaitFor("/crash/report", 1, 5000));
-            string report = server.Bodies("/crash/report")[0];
-            Assert.Contains("Exception:", report);
-            Assert.Contains("ArgumentOutOfRangeException", report);
-            Assert.Contains("pname: ", report);
-        }
+        // With no network filling, the video requests run out of layers and the failure handlers fail.
+        string player = HostSession.NewPlayer();
+        string output = HostSession.Play(player, i => i.EnvironmentVariables[HttpUtil.REPORT_SERVER_SETTING] = "http://127.0.0.1:" + ReportServer.FreePort(),
+            "fill admob off", "fill fb off", "fill unityads off", "click MainPanel_P KnifeShop_FW",
+            "click KnifeShopPanel_P MovieAppleButton_FW", "wait 0.5", "show", "quit");
+        Assert.Contains("screen log: NullReferenceException", HostSession.LastShow(output));
+        string report = Directory.GetFiles(Path.Combine(player, "reports"), "crash_report_*").Select(File.ReadAllText).First(r => r.Contains("Exception:"));
+        Assert.Contains("NullReferenceException", report);
+        Assert.Contains("pname: ", report);
     }
 }
 

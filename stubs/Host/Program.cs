@@ -1,6 +1,8 @@
 // Stand-in for the engine's player: points the app's folder at the player's folder, loads the
 // scene, runs frames of 1/60 s and turns typed commands into the input, physics contacts and
 // visibility messages the engine would deliver.  Usage: mono Host.exe [PLAYER_FOLDER] < commands
+// With REPORT_SERVER_BASE set to this machine, it also runs the crash and pay-log receiver on that
+// port and keeps what the game posts as files in PLAYER_FOLDER/reports.
 using System;
 using System.IO;
 using System.Linq;
@@ -14,6 +16,8 @@ static class Program
     const float FrameTime = 1f / 60f;
     static int urlsShown;
     static Vector2 lastPointer;
+    /// <summary>The `fill` command's names, in the order of AdNetworkStandIn.Network.</summary>
+    static readonly string[] Networks = { "admob", "fb", "unityads" };
 
     static int Main(string[] args)
     {
@@ -21,6 +25,12 @@ static class Program
         Application.persistentDataPath = Path.Combine(folder, "files");
         Directory.CreateDirectory(Application.persistentDataPath);
         Console.OutputEncoding = new UTF8Encoding(false);
+        // Not stopped: crash uploads still in flight when the app closes arrive before the process ends.
+        if (Uri.TryCreate(Environment.GetEnvironmentVariable(HttpUtil.REPORT_SERVER_SETTING), UriKind.Absolute, out Uri reports) && reports.IsLoopback)
+        {
+            try { new Services.ReportServer(reports.Port, Path.Combine(folder, "reports")).Start(); }
+            catch (Exception e) { Console.Error.WriteLine("[reports] not received here, the game posts to whatever listens on port " + reports.Port + ": " + e.Message); }
+        }
 
         Scene.Load();
         for (int i = 0; i < 3; i++) PlayerLoop.Frame(FrameTime);
@@ -79,6 +89,9 @@ static class Program
             case "key" when w.Length == 2 && w[1] == "escape":
                 Input.PressKey(KeyCode.Escape);
                 return "ok";
+            case "fill" when w.Length == 3 && Networks.Contains(w[1]) && (w[2] == "on" || w[2] == "off"):
+                AdNetworkStandIn.SetFill((AdNetworkStandIn.Network)Array.IndexOf(Networks, w[1]), w[2] == "on");
+                return "ok";
             case "quit" when w.Length == 1: return null;
             default: return "error: unknown command: " + string.Join(" ", w);
         }
@@ -101,7 +114,7 @@ static class Program
     {
         GameObject go = t.gameObject;
         if (!go.activeSelf) return;
-        if (go.name.EndsWith("_P")) { sb.AppendLine(new string(' ', depth * 2) + "[" + go.name + "]"); depth++; }
+        if (go.name.EndsWith("_P") || go.GetComponent<LoadingPanel>() != null) { sb.AppendLine(new string(' ', depth * 2) + "[" + go.name + "]"); depth++; }
         string pad = new string(' ', depth * 2);
         Text text = go.GetComponent<Text>();
         if (text != null && text.enabled && text.text.Length > 0) sb.AppendLine(pad + go.name + ": \"" + text.text + "\"");
@@ -110,7 +123,9 @@ static class Program
         Slider slider = go.GetComponent<Slider>();
         if (slider != null) sb.AppendLine(pad + go.name + " = " + slider.value.ToString("0.###"));
         Button button = go.GetComponent<Button>();
-        if (button != null && button.interactable && button.enabled) sb.AppendLine(pad + go.name + " (button)");
+        Image image = go.GetComponent<Image>();
+        bool gray = image != null && image.material != null && image.material == PumButtonController_G.grayMaterial;
+        if (button != null && button.interactable && button.enabled) sb.AppendLine(pad + go.name + " (button)" + (gray ? " (gray)" : ""));
         foreach (Transform child in t) Describe(child, depth, sb);
     }
 

@@ -124,7 +124,8 @@ static class Scene
     {
         RegisterPrefabs();
 
-        GameObject camera = Node(null, "Main Camera").With<AudioListener>();
+        Node(null, "Main Camera").With<AudioListener>();
+        GameObject voice = Node(null, "VoiceController").With<AudioListener>();
 
         Canvas = Node(null, "Canvas");
         GameObject stage = Node(Canvas, "StagePanel_P");
@@ -287,7 +288,7 @@ static class Scene
         Canvas.AddComponent<GameObjectResourcesConst_G>();
         Canvas.AddComponent<AudioManager_G>();
         Canvas.AddComponent<ADController_G>();
-        camera.AddComponent<VoiceController_G>();
+        voice.AddComponent<VoiceController_G>();
 
         foreach (Transform t in PreOrder(Canvas.transform))
         {
@@ -349,7 +350,9 @@ static class Scene
         });
         main.AddComponent<MainPanelButtonsEventController_G>();
 
-        foreach (GameObject hidden in new[] { stage, shop, pageSelect, setting, cont, restart, isBoss, bossDefeated, skillTouch, present, popUps })
+        // The shop shows its unlock buttons and boss info only for a picked knife; it has no VIP or Pack page.
+        foreach (GameObject hidden in new[] { stage, shop, pageSelect, setting, cont, restart, isBoss, bossDefeated, skillTouch, present, popUps,
+            appleUnLock, movieUnLock, bossInfo, pageToggles[0], pageToggles[4] })
             hidden.AddComponent<DisableAfterAwake_G>();
     }
 }

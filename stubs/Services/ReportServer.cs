@@ -63,12 +63,6 @@ namespace Services
             }
         }
 
-        /// <summary>The paths that received anything.</summary>
-        public List<string> Paths()
-        {
-            lock (bodies) return new List<string>(bodies.Keys);
-        }
-
         /// <summary>Waits until the path holds at least count bodies; false if the time runs out.</summary>
         public bool WaitFor(string path, int count, int timeoutMs)
         {

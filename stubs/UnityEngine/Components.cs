@@ -1,6 +1,7 @@
 // Stand-in for the engine's built-in components that the game touches: audio, animation,
 // particles, meshes, 2D bodies and colliders (no physics: the host delivers contacts) and the
-// immediate-mode GUI (drawn into text when the host shows the screen).
+// immediate-mode GUI (drawn into text when the host shows the screen). An AudioSource that starts a
+// clip writes "[audio] play NAME" to standard error.
 using System;
 using System.Collections.Generic;
 
@@ -19,7 +20,12 @@ namespace UnityEngine
         public float volume = 1f;
         float startedAt = float.NegativeInfinity;
         public bool isPlaying => clip != null && (loop ? !float.IsNegativeInfinity(startedAt) : Time.time < startedAt + clip.length);
-        public void Play() { if (clip != null) startedAt = Time.time; }
+        public void Play()
+        {
+            if (clip == null) return;
+            startedAt = Time.time;
+            Console.Error.WriteLine("[audio] play " + clip.name);
+        }
         public void Stop() => startedAt = float.NegativeInfinity;
     }
 

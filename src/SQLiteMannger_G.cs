@@ -208,6 +208,22 @@ public class SQLiteMannger_G {
     }
 
     /// <summary>
+    /// 通知执行，SQL中的@p0, @p1 ...依次绑定为values的参数
+    /// </summary>
+    protected int ExecuteNonQuery(string sql, params object[] values)
+    {
+        command.CommandText = sql;
+        for (int i = 0; i < values.Length; i++)
+            command.Parameters.Add(new SqliteParameter("@p" + i, values[i]));
+        int result = ExecuteException(() =>
+        {
+            return command.ExecuteNonQuery();
+        }, "执行非查询语句失败");
+        command.Parameters.Clear();
+        return result;
+    }
+
+    /// <summary>
     /// 查询执行
     /// </summary>
     protected List<Dictionary<string, object>> ExecuteQuery(string sql)

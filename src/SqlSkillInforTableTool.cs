@@ -1,7 +1,7 @@
 /*
  * The skill table in the bundled KnifeHitDataBase. Columns are named as the members of
  * SkillTable.TableAttribute. SelectInfo returns one value as SQLite boxes it (null when nothing
- * matches); UpdateInfo sets one column, quoting strings as the other table tools do.
+ * matches); UpdateInfo sets one column, the value bound as a parameter.
  */
 
 /// <summary>
@@ -46,9 +46,8 @@ public class SqlSkillInforTableTool : SQLiteTool_G
     /// </summary>
     public int UpdateInfo(SkillTable.TableAttribute attribute, object info, string sqlCondition)
     {
-        if (info is string)
-            info = StringToSQLString(info as string);
-        return SQLUpdateInfo("SkillTable", attribute + " = " + info.ToString(), sqlCondition);
+        string sql = "update SkillTable set " + attribute + " = @p0";
+        return ExecuteNonQuery(sqlCondition != string.Empty ? sql + " where " + sqlCondition + ";" : sql + ";", info);
     }
     public static readonly SqlSkillInforTableTool Instance = new SqlSkillInforTableTool("KnifeHitDataBase");
 }

@@ -1,8 +1,8 @@
 /*
  * The player table (one row) in the bundled KnifeHitDataBase. Columns are named as the members of
  * PlayerTable.TableAttribute. SelectInfo returns one value as SQLite boxes it (null when nothing
- * matches); UpdateInfo sets one column, quoting strings as the other table tools do. An empty
- * condition reads the first row and updates every row.
+ * matches); UpdateInfo sets one column, the value bound as a parameter. An empty condition reads
+ * the first row and updates every row.
  */
 
 /// <summary>
@@ -66,9 +66,8 @@ public class SqlPlayerInfoTableTool : SQLiteTool_G
     /// </summary>
     public int UpdateInfo(PlayerTable.TableAttribute attribute, object info, string sqlCondition)
     {
-        if (info is string)
-            info = StringToSQLString(info as string);
-        return SQLUpdateInfo("PlayerTable", attribute + " = " + info.ToString(), sqlCondition);
+        string sql = "update PlayerTable set " + attribute + " = @p0";
+        return ExecuteNonQuery(sqlCondition != string.Empty ? sql + " where " + sqlCondition + ";" : sql + ";", info);
     }
     public static readonly SqlPlayerInfoTableTool Instance = new SqlPlayerInfoTableTool("KnifeHitDataBase");
 }

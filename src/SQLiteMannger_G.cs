@@ -212,13 +212,9 @@ public class SQLiteMannger_G {
     /// </summary>
     protected int ExecuteNonQuery(string sql, params object[] values)
     {
-        command.CommandText = sql;
         for (int i = 0; i < values.Length; i++)
             command.Parameters.Add(new SqliteParameter("@p" + i, values[i]));
-        int result = ExecuteException(() =>
-        {
-            return command.ExecuteNonQuery();
-        }, "执行非查询语句失败");
+        int result = ExecuteNonQuery(sql);
         command.Parameters.Clear();
         return result;
     }

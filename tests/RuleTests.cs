@@ -56,6 +56,7 @@ public class SqlTextTests
     }
 }
 
+[Collection("Database")]
 public class MessageCenterTests
 {
     [Fact]

@@ -60,7 +60,7 @@ public class AndriodDebugTool_G1 : MonoBehaviour
         Debug.Log("coming rrrrrrrrr");
     }
 
-    private void OnDestroy()
+    private void OnDisable()
     {
         Application.logMessageReceived -= LogCallback;
     }
@@ -68,8 +68,8 @@ public class AndriodDebugTool_G1 : MonoBehaviour
     private void Awake()
     {
         urls = new List<string>();
-        urls.Add("http://crash1.api.example/crash/report");
-        urls.Add("http://crash2.api.example/crash/report");
+        urls.Add("https://crash1.api.example/crash/report");
+        urls.Add("https://crash2.api.example/crash/report");
     }
 
 }

@@ -60,7 +60,7 @@ public class DeviceInfo
 			Language = "fo";
 			break;
 		case SystemLanguage.Finnish: 
-			Language = "fu";
+			Language = "fi";
 			break;
 		case SystemLanguage.French: 
 			Language = "fr";
@@ -269,6 +269,10 @@ public class DeviceInfo
 		AndroidJavaClass secureClass = new AndroidJavaClass ("android.provider.Settings$Secure");
 		//这里的"android_id"相当于SQL中的name='android_id'
 		androidDeviceId = secureClass.CallStatic<string> ("getString", contentResolver, "android_id");
+		secureClass.Dispose ();
+		contentResolver.Dispose ();
+		currentActivity.Dispose ();
+		unityPlayer.Dispose ();
 		return androidDeviceId;
 	}
 }

@@ -119,8 +119,8 @@ public class SQLiteMannger_G {
         {
             if (!DataBaseName.EndsWith(".sqlite"))//判断文件
                 DataBaseName += ".sqlite";
-            string fileName = UnityEngine.Application.persistentDataPath + "1.0.10.sqlite";
-            string DbConnectionString = "URI=file:" + fileName;
+            string fileName = UnityEngine.Application.persistentDataPath + "/1.0.10.sqlite";
+            string DbConnectionString = "URI=file:" + fileName + ";FailIfMissing=True";
             //判断数据库文件是否存在，不存在创建一个
             if (!System.IO.File.Exists(fileName))
             {
@@ -128,7 +128,8 @@ public class SQLiteMannger_G {
                 string sourcePath = "jar:file://" + UnityEngine.Application.dataPath + "!/assets/";
                 UnityEngine.WWW _sqlite3DB = new UnityEngine.WWW(sourcePath + DataBaseName);
                 while (!_sqlite3DB.isDone) { }
-                System.IO.File.WriteAllBytes(fileName, _sqlite3DB.bytes);
+                if (string.IsNullOrEmpty(_sqlite3DB.error))
+                    System.IO.File.WriteAllBytes(fileName, _sqlite3DB.bytes);
             }
 
             //连接数据库并负值
@@ -148,11 +149,11 @@ public class SQLiteMannger_G {
         {
             if (!DataBaseName.EndsWith(".sqlite"))//判断文件
                 DataBaseName += ".sqlite";
-            // The local copy's path is persistentDataPath followed directly by wowo1. The copy
-            // happens only when that file is missing, so later updates survive restarts and the
-            // bundled file is never copied over them.
-            string fileName = UnityEngine.Application.persistentDataPath + "wowo1";
-            string DbConnectionString = "URI=file:" + fileName;
+            // The local copy is wowo1 in persistentDataPath. The copy happens only when that file
+            // is missing, so later updates survive restarts and the bundled file is never copied
+            // over them.
+            string fileName = UnityEngine.Application.persistentDataPath + "/wowo1";
+            string DbConnectionString = "URI=file:" + fileName + ";FailIfMissing=True";
             //判断数据库文件是否存在，不存在创建一个
             if (!System.IO.File.Exists(fileName))
             {
@@ -160,10 +161,12 @@ public class SQLiteMannger_G {
                 string sourcePath = "jar:file://" + UnityEngine.Application.dataPath + "!/assets/";
                 // The bundled file sits inside the APK, so it is read through WWW with a jar:file
                 // URL. The loop blocks the calling thread until the read finishes, and only then
-                // are the bytes written out.
+                // are the bytes written out, unless the read failed: then no file is made (nor by
+                // the connection, FailIfMissing) and the next launch copies again.
                 UnityEngine.WWW _sqlite3DB = new UnityEngine.WWW(sourcePath + DataBaseName);
                 while (!_sqlite3DB.isDone) { }
-                System.IO.File.WriteAllBytes(fileName, _sqlite3DB.bytes);
+                if (string.IsNullOrEmpty(_sqlite3DB.error))
+                    System.IO.File.WriteAllBytes(fileName, _sqlite3DB.bytes);
             }
 
             //连接数据库并负值
@@ -230,7 +233,7 @@ public class SQLiteMannger_G {
         // the rows collected so far rather than an error.
         ExecuteException(() =>
         {
-            reader = command.ExecuteReader();
+            using (reader = command.ExecuteReader())
             while (reader.Read())
             {
                 // Each row maps a column name to the value exactly as the reader boxes it, and the

@@ -8,6 +8,9 @@ public class ShowLogTool : MonoBehaviour {
     void Start() {
         Application.logMessageReceived +=WriteUnityLog;
     }
+    void OnDestroy() {
+        Application.logMessageReceived -=WriteUnityLog;
+    }
     public void WriteUnityLog(string log, string stackTrace, LogType type) {
         if (!showFlag) {
             return;

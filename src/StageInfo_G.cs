@@ -6,6 +6,7 @@
  */
 using UnityEngine;
 using System.Collections.Generic;
+using System.Globalization;
 
 public class StageInfo_G {
     public StageInfo_G(string stageName, int victoryKnifeCount, string turnplateTurnMode, string turnplateImageName, string turnplateOtherMode, string nextStageName, bool isBoss, int EXP, int prize, bool unLock, string bossKnifeName, int quality, float boxDrop, Vector2 boxWeight, string stageShakeImageName, string hitAudioClipName, Color bossColor) {
@@ -152,7 +153,7 @@ public class StageInfo_G {
     {
         // A BossColor value with fewer than four underscore-separated parts throws here.
         string[] color = sqlStageInfo["BossColor"].ToString().Split('_');
-        Color bossColor = new Vector4(float.Parse(color[0]), float.Parse(color[1]), float.Parse(color[2]), float.Parse(color[3]));
+        Color bossColor = new Vector4(float.Parse(color[0], CultureInfo.InvariantCulture), float.Parse(color[1], CultureInfo.InvariantCulture), float.Parse(color[2], CultureInfo.InvariantCulture), float.Parse(color[3], CultureInfo.InvariantCulture));
         // Integer columns arrive boxed as long, so they are unboxed to long before narrowing to
         // int; unboxing a boxed long straight to int throws. The float casts likewise need the
         // reader to box exactly a float.

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
@@ -64,29 +65,29 @@ public class TurnplateTurn_G : MonoBehaviour
         if (correction == false)
         {
 
-            if (timer1 < float.Parse(currentTurn[2]))
+            if (timer1 < float.Parse(currentTurn[2], CultureInfo.InvariantCulture))
             {
-                if (float.Parse(currentTurn[0]) != 0 || float.Parse(currentTurn[1]) != 0)
+                if (float.Parse(currentTurn[0], CultureInfo.InvariantCulture) != 0 || float.Parse(currentTurn[1], CultureInfo.InvariantCulture) != 0)
                 {
                     lastSpeed = currentSpeed;
                     timer1 += Time.fixedDeltaTime;
                     timer = 0;
                     if (int.Parse(currentTurn[4]) == 1)
                     {
-                        currentSpeed = Mathf.Lerp(float.Parse(currentTurn[0]), float.Parse(currentTurn[1]), timer1 / (float.Parse(currentTurn[2]) * 2 - timer1));
+                        currentSpeed = Mathf.Lerp(float.Parse(currentTurn[0], CultureInfo.InvariantCulture), float.Parse(currentTurn[1], CultureInfo.InvariantCulture), timer1 / (float.Parse(currentTurn[2], CultureInfo.InvariantCulture) * 2 - timer1));
                     }
                     else if (int.Parse(currentTurn[4]) == 2)
                     {
-                        currentSpeed = Mathf.Lerp(currentSpeed, float.Parse(currentTurn[1]), Time.fixedDeltaTime / float.Parse(currentTurn[2]) * 4.2f);
+                        currentSpeed = Mathf.Lerp(currentSpeed, float.Parse(currentTurn[1], CultureInfo.InvariantCulture), Time.fixedDeltaTime / float.Parse(currentTurn[2], CultureInfo.InvariantCulture) * 4.2f);
                     }
                     else
                     {
-                        currentSpeed = Mathf.Lerp(float.Parse(currentTurn[0]), float.Parse(currentTurn[1]), timer1 / float.Parse(currentTurn[2]));
+                        currentSpeed = Mathf.Lerp(float.Parse(currentTurn[0], CultureInfo.InvariantCulture), float.Parse(currentTurn[1], CultureInfo.InvariantCulture), timer1 / float.Parse(currentTurn[2], CultureInfo.InvariantCulture));
                     }
 
-                    if (timer1 > float.Parse(currentTurn[2]))
+                    if (timer1 > float.Parse(currentTurn[2], CultureInfo.InvariantCulture))
                     {
-                        turnplate.Rotate(Vector3.forward * (currentSpeed + lastSpeed) / 2 * (Time.fixedDeltaTime - timer1 + float.Parse(currentTurn[2])));
+                        turnplate.Rotate(Vector3.forward * (currentSpeed + lastSpeed) / 2 * (Time.fixedDeltaTime - timer1 + float.Parse(currentTurn[2], CultureInfo.InvariantCulture)));
                     }
                     else
                     {
@@ -102,9 +103,9 @@ public class TurnplateTurn_G : MonoBehaviour
                 correction = true;
                 return;
             }
-            currentSpeed = float.Parse(currentTurn[1]);
+            currentSpeed = float.Parse(currentTurn[1], CultureInfo.InvariantCulture);
             timer += Time.fixedDeltaTime;
-            if (float.Parse(currentTurn[3]) < 500 && timer >= float.Parse(currentTurn[3]))
+            if (float.Parse(currentTurn[3], CultureInfo.InvariantCulture) < 500 && timer >= float.Parse(currentTurn[3], CultureInfo.InvariantCulture))
             {
                 if (++currentStage >= turn.Count)
                 {
@@ -118,7 +119,7 @@ public class TurnplateTurn_G : MonoBehaviour
                 correction1 = true;
 
                 currentTurn = turn[currentStage].Split('_');
-                currentSpeed = float.Parse(currentTurn[0]);
+                currentSpeed = float.Parse(currentTurn[0], CultureInfo.InvariantCulture);
                 return;
             }
             
@@ -130,14 +131,14 @@ public class TurnplateTurn_G : MonoBehaviour
             if (correction1)
             {
                 old = transform.rotation;
-                end = Quaternion.Euler(new Vector3(0, 0, float.Parse(currentTurn[5]) + originalTra1.eulerAngles.z));
+                end = Quaternion.Euler(new Vector3(0, 0, float.Parse(currentTurn[5], CultureInfo.InvariantCulture) + originalTra1.eulerAngles.z));
                 offset = Mathf.Abs(end.eulerAngles.z - old.eulerAngles.z);
                 correction1 = false;
             }
             
             timer2 += Time.fixedDeltaTime;
 
-            if (float.Parse(currentTurn[1]) <= 5)
+            if (float.Parse(currentTurn[1], CultureInfo.InvariantCulture) <= 5)
             {
                 while (offset >= 300)
                 {
@@ -162,7 +163,7 @@ public class TurnplateTurn_G : MonoBehaviour
                     offset = Mathf.Abs(offset - 360);
                 }
 
-                if (timer2 >= offset / float.Parse(currentTurn[1]))
+                if (timer2 >= offset / float.Parse(currentTurn[1], CultureInfo.InvariantCulture))
                 {
                     turnplate.rotation = end;
                     correction = false;
@@ -171,7 +172,7 @@ public class TurnplateTurn_G : MonoBehaviour
                     return;
                 }
 
-                turnplate.rotation = Quaternion.Lerp(old, end, timer2 / (offset / float.Parse(currentTurn[1])));
+                turnplate.rotation = Quaternion.Lerp(old, end, timer2 / (offset / float.Parse(currentTurn[1], CultureInfo.InvariantCulture)));
             }
         }
     }
@@ -198,7 +199,7 @@ public class TurnplateTurn_G : MonoBehaviour
         timer1 = 0;
         currentStage = 0;
         currentTurn = turn[currentStage].Split('_');
-        currentSpeed = float.Parse(currentTurn[0]);
+        currentSpeed = float.Parse(currentTurn[0], CultureInfo.InvariantCulture);
         originalTra1 = transform.rotation;
     }
 }

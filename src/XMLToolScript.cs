@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Xml;
 using System.Collections.Generic;
+using System.Globalization;
 
 public class XMLToolScript : NormalSingleton<XMLToolScript> {
 
@@ -16,7 +17,7 @@ public class XMLToolScript : NormalSingleton<XMLToolScript> {
 	public List<Skill> AnalysisSkillXml(string fileName) {
 		filepath = Application.streamingAssetsPath + "/" + fileName + ".xml";
 		XmlDocument xmlDocument = new XmlDocument ();
-		xmlDocument.Load (filepath);
+		xmlDocument.LoadXml (StreamAssetsTool.Instance.GetTextForStreamingAssets(fileName + ".xml",true));
 		XmlNode xmlNodeRoot = xmlDocument.SelectSingleNode("root");
 		XmlNodeList xmlNodeList = xmlNodeRoot.ChildNodes;
 		List<Skill> tempList = new List<Skill> ();
@@ -36,7 +37,7 @@ public class XMLToolScript : NormalSingleton<XMLToolScript> {
 	public List<KnifeInfo_G> AnalysisKnifeXml(string fileName) {
 		filepath = Application.streamingAssetsPath + "/" + fileName + ".xml";
 		XmlDocument xmlDocument = new XmlDocument ();
-		xmlDocument.Load (filepath);
+		xmlDocument.LoadXml (StreamAssetsTool.Instance.GetTextForStreamingAssets(fileName + ".xml",true));
 		XmlNode xmlNodeRoot = xmlDocument.SelectSingleNode("allKnives");
 		XmlNodeList xmlNodeList = xmlNodeRoot.ChildNodes;
 		List<KnifeInfo_G> tempList = new List<KnifeInfo_G> ();
@@ -83,7 +84,7 @@ public class XMLToolScript : NormalSingleton<XMLToolScript> {
 	public void AnalysisPlayerXml(string fileName) {
 		filepath = Application.streamingAssetsPath + "/" + fileName + ".xml";
 		XmlDocument xmlDocument = new XmlDocument ();
-		xmlDocument.Load (filepath);
+		xmlDocument.LoadXml (StreamAssetsTool.Instance.GetTextForStreamingAssets(fileName + ".xml",true));
 		XmlNode xmlnodeRoot = xmlDocument.SelectSingleNode ("Playerlevel");
 		XmlNodeList xmlnodeList = xmlnodeRoot.ChildNodes;
 		GameManager.player.EXPerLevel = xmlnodeList [0].ChildNodes;
@@ -111,10 +112,10 @@ public class XMLToolScript : NormalSingleton<XMLToolScript> {
 			}
 			string str = xmlNodeList [i] ["BossColor"].InnerText;
 			Color bosscolor = new Color (
-				                   float.Parse (str.Split ('_') [0].ToString ()),
-				                   float.Parse (str.Split ('_') [1].ToString ()),
-				                   float.Parse (str.Split ('_') [2].ToString ()),
-				                   float.Parse (str.Split ('_') [3].ToString ())
+				                   float.Parse (str.Split ('_') [0].ToString (), CultureInfo.InvariantCulture),
+				                   float.Parse (str.Split ('_') [1].ToString (), CultureInfo.InvariantCulture),
+				                   float.Parse (str.Split ('_') [2].ToString (), CultureInfo.InvariantCulture),
+				                   float.Parse (str.Split ('_') [3].ToString (), CultureInfo.InvariantCulture)
 			                   );
 			StageInfo_G info = new StageInfo_G (
 				                   xmlNodeList [i] ["StageName"].InnerText,
@@ -129,8 +130,8 @@ public class XMLToolScript : NormalSingleton<XMLToolScript> {
 				                   isUnLock,
 				                   xmlNodeList [i] ["BossKnifeName"].InnerText,
 				                   int.Parse (xmlNodeList [i] ["Quality"].InnerText),
-				                   float.Parse (xmlNodeList [i] ["Boxdrop"].InnerText),
-				                   new Vector2 (float.Parse (xmlNodeList [i] ["WhiteBoxWeight"].InnerText), float.Parse (xmlNodeList [i] ["BlueBoxWeight"].InnerText)),
+				                   float.Parse (xmlNodeList [i] ["Boxdrop"].InnerText, CultureInfo.InvariantCulture),
+				                   new Vector2 (float.Parse (xmlNodeList [i] ["WhiteBoxWeight"].InnerText, CultureInfo.InvariantCulture), float.Parse (xmlNodeList [i] ["BlueBoxWeight"].InnerText, CultureInfo.InvariantCulture)),
 				xmlNodeList [i] ["TurnplateShakeImageName"].InnerText,
 				xmlNodeList [i] ["HitAudioClipName"].InnerText,
 				                   bosscolor

@@ -7,10 +7,10 @@ using Mono.Data.Sqlite;
 using UnityEngine;
 using Xunit;
 
-/// <summary>A host player's databases (the folder's "files" prefix + wowo1 / 1.0.10.sqlite).</summary>
+/// <summary>A host player's databases (wowo1 / 1.0.10.sqlite in the folder's "files").</summary>
 static class PlayerDb
 {
-    public const string Game = "fileswowo1", NewPlayer = "files1.0.10.sqlite";
+    public const string Game = "files/wowo1", NewPlayer = "files/1.0.10.sqlite";
 
     public static object Scalar(string player, string db, string sql, params object[] args)
     {
@@ -37,7 +37,7 @@ static class InProcessDatabase
         lock (gate)
         {
             if (ready) return;
-            Application.persistentDataPath = Path.Combine(HostSession.NewPlayer(), "files");
+            Application.persistentDataPath = HostSession.NewPlayer();
             ready = true;
         }
     }
@@ -152,6 +152,31 @@ public class ImportToolTests
         Assert.Equal(0L, count(string.Empty));
         Assert.Null(db.SQLScalarInfo(renamed, "Name", string.Empty));
         Assert.Null(db.SQLScalarInfo(table, "Name", string.Empty));
+    }
+}
+
+[Collection("Database")]
+public class DataBaseCopyTests
+{
+    class AssetTool : SQLiteTool_G { public AssetTool(string dataBaseName) { LoadDataBase(dataBaseName); } }
+
+    [Fact]
+    public void ADataBaseThatCouldNotBeReadFromTheAssetsIsCopiedByTheNextLoad()
+    {
+        string saved = Application.persistentDataPath, name = "test-" + Guid.NewGuid().ToString("N");
+        string asset = Path.Combine(Application.streamingAssetsPath, name + ".sqlite");
+        Application.persistentDataPath = HostSession.NewPlayer();
+        try
+        {
+            new AssetTool(name);
+            File.Copy(Path.Combine(Application.streamingAssetsPath, "KnifeHitDataBase.sqlite"), asset);
+            Assert.Equal(22L, new AssetTool(name).SQLScalarInfo("StageInfoTable", "count(*)", string.Empty));
+        }
+        finally
+        {
+            Application.persistentDataPath = saved;
+            File.Delete(asset);
+        }
     }
 }
 

@@ -14,4 +14,13 @@ public class LaunchTests
         Assert.Contains("Progress: \"0/16\"", HostSession.LastShow(output));
         Assert.DoesNotContain("[Exception]", output);
     }
+
+    [Fact]
+    public void ACommaDecimalLocaleReadsTheStageAndTurnDataAsTheyAreWritten()
+    {
+        string output = HostSession.Play(HostSession.NewPlayer(), info => info.EnvironmentVariables["LC_ALL"] = "fi_FI.UTF-8",
+            "click MainPanel_P ClassicModeButton_FW", "wait 1", "show", "quit");
+        Assert.Contains("CurrentStage_FW: \"stage 1\"", output);
+        Assert.DoesNotContain("[Exception]", output);
+    }
 }

@@ -162,7 +162,7 @@ public class WKAdContainer
 
     private bool ShowInterstitialU3DAd(string placementId, WKAdListener wkAdListener)
     {
-        bool isSuccess = ShowU3DAd(placementId);
+        bool isSuccess = ShowU3DAd(placementId, null);
         if (isSuccess && wkAdListener != null)
         {
             wkAdListener.OnAdOpening(null, null);
@@ -170,7 +170,7 @@ public class WKAdContainer
         return isSuccess;
     }
 
-    private bool ShowU3DAd(string placementId)
+    private bool ShowU3DAd(string placementId, ShowOptions option)
     {
         if (!Advertisement.isSupported) // If the platform is not supported, do nothing
         {
@@ -191,9 +191,9 @@ public class WKAdContainer
         return true;
     }
 
-    private bool ShowRewardVedioU3dAd(string placementId)
+    private bool ShowRewardVedioU3dAd(string placementId, ShowOptions u3dShowOptions)
     {
-        bool isSuccess = ShowU3DAd(placementId);
+        bool isSuccess = ShowU3DAd(placementId, u3dShowOptions ?? option);
         return isSuccess;
     }
 
@@ -265,7 +265,7 @@ public class WKAdContainer
                     isSuccess = ShowRewardVedioAdmobAd(admobAdIdFill);
                     break;
                 case WKAdMode.Mode_U3d_CPM1:
-                    isSuccess = ShowRewardVedioU3dAd(u3dAdIdCPM1);
+                    isSuccess = ShowRewardVedioU3dAd(u3dAdIdCPM1, u3dShowOptions);
                     break;
                 default:
                     break;

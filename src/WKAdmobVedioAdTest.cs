@@ -37,12 +37,12 @@ public class WKAdmobVedioAdTest{
 
     public static WKAdmobVedioAdTest getInstance()
     {
-        return getInstance(null, null, null, null);
+        return instance ?? getInstance(null, null, null, null);
     }
 
     public static WKAdmobVedioAdTest getInstance(string admobAdCPM1, string admobAdCPM2, string admobAdFill)
     {
-        return getInstance(admobAdCPM1, admobAdCPM2, admobAdFill, null);
+        return getInstance(admobAdCPM1, admobAdCPM2, admobAdFill, instance == null ? null : instance.adListener);
     }
 
     public static WKAdmobVedioAdTest getInstance(string admobAdCPM1, string admobAdCPM2, string admobAdFill, WKRewardVedioAdListener adListener)
@@ -133,6 +133,11 @@ public class WKAdmobVedioAdTest{
         if (string.IsNullOrEmpty(adId))
         {
             ShowLogTool.WriteInLogQueue("AdUnitId is empty or null");
+            WKAdmobVedioAdTest.STAGE = Stage_CPM1;
+            if (adListener != null)
+            {
+                adListener.OnAdFailedToLoad(null, adId, "AdUnitId is empty or null");
+            }
             return;
         }
 

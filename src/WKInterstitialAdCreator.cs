@@ -133,7 +133,7 @@ public class WKInterstitialAdCreator {
         interstitialAd.InterstitialAdWillLogImpression = delegate () {
             ShowLogTool.WriteInLogQueue("Interstitial ad logged impression.");
             if (interstitialAd != null) {
-                WKAdContainer.FBVedioAdMap.Remove(interstitialAd.PlacementId);
+                WKAdContainer.InterstitialAdMap.Remove(interstitialAd.PlacementId);
             }
         };
 

@@ -90,6 +90,7 @@ public class WKInterstitialAdRequester {
 		// Called when an ad request failed to load.  
 		admobInterstitialAd.OnAdFailedToLoad += delegate (object sender, AdFailedToLoadEventArgs args) {
 			ShowLogTool.WriteInLogQueue("Admob request fail：" + args.Message);
+			admobInterstitialAd.Destroy();
 			string fbFailAdUnitId = currentLayer.adId;
 			currentLayer = currentLayer.nextStage;
 			if (currentLayer == null) {
@@ -164,6 +165,7 @@ public class WKInterstitialAdRequester {
 
 		fbInterstitialAd.InterstitialAdDidFailWithError = delegate (string error) {
 			ShowLogTool.WriteInLogQueue("FB ad failed: " + error);
+			fbInterstitialAd.Dispose();
 			string fbFailAdUnitId = currentLayer.adId;
 			currentLayer = currentLayer.nextStage;
 			if (currentLayer == null) {
@@ -179,7 +181,7 @@ public class WKInterstitialAdRequester {
 		fbInterstitialAd.InterstitialAdWillLogImpression = delegate () {
 			ShowLogTool.WriteInLogQueue("FB ad impression.");
 			if (fbInterstitialAd != null) {
-				WKAdContainer.FBVedioAdMap.Remove(fbInterstitialAd.PlacementId);
+				WKAdContainer.InterstitialAdMap.Remove(fbInterstitialAd.PlacementId);
 			}
 			if (this.adListener != null) {
 				this.adListener.OnAdOpening(null, null);

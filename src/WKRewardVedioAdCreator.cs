@@ -8,6 +8,11 @@ using AudienceNetwork;
 /// </summary>
 public class WKRewardVedioAdCreator
 {
+	// the handlers on the one admob video player, replaced by each CreateAdmobAd / InitAdmobAd
+	private static EventHandler<EventArgs> onAdLoaded, onAdClosed;
+	private static EventHandler<AdFailedToLoadEventArgs> onAdFailedToLoad;
+	private static EventHandler<Reward> onAdRewarded;
+
 	public WKRewardVedioAdCreator ()
 	{
 		
@@ -30,7 +35,8 @@ public class WKRewardVedioAdCreator
 
 		admobRewardVideo = GoogleMobileAds.Api.RewardBasedVideoAd.Instance;
 		// AdmobAd load success event
-		admobRewardVideo.OnAdLoaded += delegate (object sender, EventArgs args) {
+		admobRewardVideo.OnAdLoaded -= onAdLoaded;
+		admobRewardVideo.OnAdLoaded += onAdLoaded = delegate (object sender, EventArgs args) {
 			ShowLogTool.WriteInLogQueue ("Admob reward verdio ad request success");
 			WKAdmobVedioAdObj.setAd (adUnitId);
 			WKAdmobVedioAdObj.status = WKAdmobVedioAdObj.Status.Loaded;
@@ -40,7 +46,8 @@ public class WKRewardVedioAdCreator
 		};
 
 		// AdmobAd load failed event
-		admobRewardVideo.OnAdFailedToLoad += delegate (object sender, AdFailedToLoadEventArgs args) {
+		admobRewardVideo.OnAdFailedToLoad -= onAdFailedToLoad;
+		admobRewardVideo.OnAdFailedToLoad += onAdFailedToLoad = delegate (object sender, AdFailedToLoadEventArgs args) {
 			ShowLogTool.WriteInLogQueue ("Admob reward vedio ad request failed: " + args.Message);
 			WKAdmobVedioAdObj.status = WKAdmobVedioAdObj.Status.None;
 			if (nextAdObj == null) {
@@ -65,6 +72,8 @@ public class WKRewardVedioAdCreator
 				ShowLogTool.WriteInLogQueue ("Loading nextAdObj admob vedio");
 				GoogleMobileAds.Api.AdRequest request = new GoogleMobileAds.Api.AdRequest.Builder ().Build ();
 				((GoogleMobileAds.Api.RewardBasedVideoAd)nextAdObj).LoadAd (request, nextAdUnitId);
+				adUnitId = nextAdUnitId;
+				nextAdObj = null;
 			} else if (nextAdObj is AudienceNetwork.RewardedVideoAd) {
 				ShowLogTool.WriteInLogQueue ("Loading nextAdObj FB vedio");
 				((AudienceNetwork.RewardedVideoAd)nextAdObj).LoadAd ();
@@ -75,7 +84,8 @@ public class WKRewardVedioAdCreator
 		};
 
 		// AdmobAd show success event
-		admobRewardVideo.OnAdRewarded += delegate (object sender, Reward args) {
+		admobRewardVideo.OnAdRewarded -= onAdRewarded;
+		admobRewardVideo.OnAdRewarded += onAdRewarded = delegate (object sender, Reward args) {
 			ShowLogTool.WriteInLogQueue ("Admob reward verdio ad rewarded");
 			WKAdmobVedioAdObj.status = WKAdmobVedioAdObj.Status.None;
 			if (adListener != null) {
@@ -85,7 +95,8 @@ public class WKRewardVedioAdCreator
 		};
 
 		// AdmobAd closed event
-		admobRewardVideo.OnAdClosed += delegate (object sender, EventArgs args) {
+		admobRewardVideo.OnAdClosed -= onAdClosed;
+		admobRewardVideo.OnAdClosed += onAdClosed = delegate (object sender, EventArgs args) {
 			ShowLogTool.WriteInLogQueue ("Admob reward verdio ad closed");
 			if (adListener != null) {
 				adListener.OnAdClosed (sender, args);
@@ -165,6 +176,9 @@ public class WKRewardVedioAdCreator
 				if (nextAdObj is GoogleMobileAds.Api.RewardBasedVideoAd) {
 					if (string.IsNullOrEmpty (nextAdUnitId)) {
 						ShowLogTool.WriteInLogQueue ("nextAdObj is not null, but nextAdUnitId is null");
+						if (adListener != null) {
+							adListener.OnAdFailedToLoad (null, placementId, error);
+						}
 						return;
 					}
 					//Load nextAdObj
@@ -213,24 +227,27 @@ public class WKRewardVedioAdCreator
 	public GoogleMobileAds.Api.RewardBasedVideoAd InitAdmobAd (string adUnitId1, string adUnitId2, string adUnitId3, WKRewardVedioAdListener adListener)
 	{
 		GoogleMobileAds.Api.RewardBasedVideoAd admobRewardVideo = GoogleMobileAds.Api.RewardBasedVideoAd.Instance;
+		string adUnitId = adUnitId1;
 		// AdmobAd load success event
-		admobRewardVideo.OnAdLoaded += delegate (object sender, EventArgs args) {
+		admobRewardVideo.OnAdLoaded -= onAdLoaded;
+		admobRewardVideo.OnAdLoaded += onAdLoaded = delegate (object sender, EventArgs args) {
 			ShowLogTool.WriteInLogQueue ("Admob reward verdio ad request success");
 			WKAdmobVedioAdObj.status = WKAdmobVedioAdObj.Status.Loaded;
 			if (adListener != null) {
-				adListener.OnAdLoaded (sender, adUnitId1);
+				adListener.OnAdLoaded (sender, adUnitId);
 			}
 		};
 
 		// AdmobAd load failed event
-		admobRewardVideo.OnAdFailedToLoad += delegate (object sender, AdFailedToLoadEventArgs args) {
+		admobRewardVideo.OnAdFailedToLoad -= onAdFailedToLoad;
+		admobRewardVideo.OnAdFailedToLoad += onAdFailedToLoad = delegate (object sender, AdFailedToLoadEventArgs args) {
 			ShowLogTool.WriteInLogQueue ("Admob reward vedio ad request failed: " + args.Message);
 
 			if (string.IsNullOrEmpty (adUnitId2)) {
 				string errorMessage = "nextAdObj is not null, but nextAdUnitId is empty";
 				ShowLogTool.WriteInLogQueue (errorMessage);
 				if (adListener != null) {
-					adListener.OnAdFailedToLoad (sender, adUnitId1, errorMessage);
+					adListener.OnAdFailedToLoad (sender, adUnitId, errorMessage);
 				}
 				return;
 			}
@@ -238,10 +255,14 @@ public class WKRewardVedioAdCreator
 			ShowLogTool.WriteInLogQueue ("Loading nextAdObj admob vedio");
 			GoogleMobileAds.Api.AdRequest request = new GoogleMobileAds.Api.AdRequest.Builder ().Build ();
 			admobRewardVideo.LoadAd (request, adUnitId2);
+			adUnitId = adUnitId2;
+			adUnitId2 = adUnitId3;
+			adUnitId3 = null;
 		};
 
 		// AdmobAd show success event
-		admobRewardVideo.OnAdRewarded += delegate (object sender, Reward args) {
+		admobRewardVideo.OnAdRewarded -= onAdRewarded;
+		admobRewardVideo.OnAdRewarded += onAdRewarded = delegate (object sender, Reward args) {
 			ShowLogTool.WriteInLogQueue ("Admob reward verdio ad rewarded");
 			WKAdmobVedioAdObj.status = WKAdmobVedioAdObj.Status.None;
 			if (adListener != null) {
@@ -251,7 +272,8 @@ public class WKRewardVedioAdCreator
 		};
 
 		// AdmobAd closed event
-		admobRewardVideo.OnAdClosed += delegate (object sender, EventArgs args) {
+		admobRewardVideo.OnAdClosed -= onAdClosed;
+		admobRewardVideo.OnAdClosed += onAdClosed = delegate (object sender, EventArgs args) {
 			ShowLogTool.WriteInLogQueue ("Admob reward verdio ad closed");
 			if (adListener != null) {
 				adListener.OnAdClosed (sender, args);

@@ -1,10 +1,13 @@
 // Jobs 10, 11, 12, 15: reward videos and banners, ad-removal purchases, the leaderboard, error reports.
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using GoogleMobileAds.Api;
 using GooglePlayGames;
 using Services;
 using UnityEngine;
+using UnityEngine.Advertisements;
 using UnityEngine.Purchasing;
 using UnityEngine.UI;
 using Xunit;
@@ -105,6 +108,99 @@ public class ServiceInProcessTests
         Assert.Null(loaded);
         Assert.Equal(WKAdIds.admobFill_1, failed);           // the last layer's id
         Assert.False(WKVideoAdRequester.VideoExists());
+    }
+
+    [Fact]
+    public void AUnityAdsVideoAnswersTheCallersOptionsAndAUnityAdsInterstitialGivesNoReward()
+    {
+        NoVideos(true);
+        WKRewardVedioAdListener listener = new WKRewardVedioAdListener();
+        int rewards = 0;
+        listener.AdRewardedEvent += (s, r) => rewards++;
+        WKVideoAdRequester.createInstance(new GameObject("ads"), new List<Layer> { new AdmobStage(0, "v1") }, listener);
+        WKAdContainer ads = new WKAdContainer(null, null, null, null, null, null, WKAdIds.u3dCPM1_1);
+        Assert.True(ads.showRewardVedioAd(WKAdMode.Mode_U3d_CPM1, null));    // the game's call: the built-in reward
+        Answers();
+        Assert.Equal(1, rewards);
+
+        ShowResult? result = null;
+        Assert.True(ads.showRewardVedioAd(WKAdMode.Mode_U3d_CPM1, new ShowOptions { resultCallback = r => result = r }));
+        Answers();
+        Assert.Equal(ShowResult.Finished, result);
+        Assert.True(ads.showInterstitialAd(WKAdMode.Mode_U3d_CPM1));
+        Answers();
+        Assert.Equal(1, rewards);
+    }
+
+    [Fact]
+    public void AShownFbInterstitialLeavesTheMapSoTheNextRequestGetsAFreshAd()
+    {
+        NoVideos(true);
+        WKInterstitialAdRequester.DestroyWhenExist();
+        GameObject go = new GameObject("ads");
+        AudienceNetwork.InterstitialAd shown = new WKInterstitialAdCreator().createFBAd(go, "fb_i");
+        shown.LoadAd();
+        Answers();
+        Assert.True(shown.Show());
+        Answers();
+        Assert.NotSame(shown, new WKInterstitialAdCreator().createFBAd(go, "fb_i"));
+
+        WKAdListener listener = new WKAdListener();
+        int loads = 0;
+        listener.AdLoadedEvent += (s, id) => loads++;
+        WKInterstitialAdRequester requester = new WKInterstitialAdRequester(go, new List<Layer> { new FbStage(0, "fb_i") }, listener);
+        requester.requestAd();
+        Answers();
+        Assert.True(((AudienceNetwork.InterstitialAd)WKAdContainer.InterstitialAdMap["fb_i"].ad).Show());
+        Answers();
+        requester.requestAd();
+        Answers();
+        Assert.Equal(2, loads);
+    }
+
+    [Fact]
+    public void AdmobVideoHelpersKeepTheirSettingsHearEachLoadOnceAndFallBackToTheLastUnit()
+    {
+        NoVideos(true);
+        RewardBasedVideoAd video = RewardBasedVideoAd.Instance;
+        if (WKVideoAdRequester.instance != null)                  // the game's requester listens to the same player
+        {
+            video.OnAdLoaded -= WKVideoAdRequester.instance.AdmobHandleRewardVideoLoaded;
+            video.OnAdFailedToLoad -= WKVideoAdRequester.instance.AdmobHandleRewardVideoFailedToLoad;
+        }
+        List<string> heard = new List<string>();
+        WKRewardVedioAdListener listener = new WKRewardVedioAdListener();
+        listener.AdLoadedEvent += (s, id) => heard.Add("loaded " + id);
+        listener.AdFailedToLoadEvent += (s, id, e) => heard.Add("failed " + id);
+        WKAdmobVedioAdObj.clear();
+        WKRewardVedioAdCreator creator = new WKRewardVedioAdCreator();
+        creator.CreateAdmobAd("v1", null, null, listener);
+        creator.CreateAdmobAd("v1", null, null, listener);
+        video.LoadAd(new AdRequest.Builder().Build(), "v1");
+        Answers();
+        Assert.Equal(new[] { "loaded v1" }, heard);
+
+        AdNetworkStandIn.NoFillUnits.UnionWith(new[] { "v1", "v2" });
+        heard.Clear();
+        creator.CreateAdmobAd("v2", video, "v1", listener);
+        video.LoadAd(new AdRequest.Builder().Build(), "v2");
+        Answers();
+        Assert.Equal(new[] { "failed v1" }, heard);
+        heard.Clear();
+        creator.InitAdmobAd("v1", "v2", "v3", listener);
+        video.LoadAd(new AdRequest.Builder().Build(), "v1");
+        Answers();
+        Assert.Equal(new[] { "loaded v3" }, heard);
+        creator.InitAdmobAd(null, null, null, null);
+
+        heard.Clear();
+        WKAdmobVedioAdTest.STAGE = WKAdmobVedioAdTest.Stage_CPM1;
+        WKAdmobVedioAdTest.getInstance(null, null, null, listener);
+        WKAdmobVedioAdTest.getInstance("v3", "v1", "v2");
+        WKAdmobVedioAdTest.getInstance().requestAd();
+        Answers();
+        Assert.Equal(new[] { "loaded v3" }, heard);
+        WKAdmobVedioAdTest.getInstance(null, null, null, null);
     }
 
     [Fact]

@@ -49,7 +49,7 @@ public class ImpactEffectControl_G : MonoBehaviour
         {
             angel = -angel;
         }
-        effect.transform.Rotate(angel * Vector3.forward);
+        effect.transform.localEulerAngles = angel * Vector3.forward;
         effect.Play();
     }
 
@@ -61,7 +61,7 @@ public class ImpactEffectControl_G : MonoBehaviour
         if (isGold)
         {
             go.GetComponent<ParticleSystemRenderer>().material = goldLeft;
-            go.transform.GetChild(0).GetComponent<ParticleSystemRenderer>().material = goldLeft;
+            go.transform.GetChild(0).GetComponent<ParticleSystemRenderer>().material = goldRight;
         }
         else
         {

@@ -102,7 +102,8 @@ public class KnifeShopButtonsEventController_G : MonoBehaviour
 					StartCoroutine (SelectFrameMoveEnr (i, KnifeDefaultInfoDeploy_G.Instance.GetKnifeImageByKnife (GetValueInDicByIndex<KnifeInfo_G> (GameController_G.Instance.allLockAppleKnifes[KnifePageMoveController_G.Instance.TargetPage], rand)), false));
 				}
 				int randU = Random.Range (0, GameController_G.Instance.allLockAppleKnifes[KnifePageMoveController_G.Instance.TargetPage].Count);
-				StartCoroutine (SelectFrameMoveEnr (7, KnifeDefaultInfoDeploy_G.Instance.GetKnifeImageByKnife (GetValueInDicByIndex<KnifeInfo_G> (GameController_G.Instance.allLockAppleKnifes[KnifePageMoveController_G.Instance.TargetPage], randU)), true));
+				//on the game controller, so hiding the panel (Back) doesn't stop the paid unlock
+				GameController_G.Instance.StartCoroutine (SelectFrameMoveEnr (7, KnifeDefaultInfoDeploy_G.Instance.GetKnifeImageByKnife (GetValueInDicByIndex<KnifeInfo_G> (GameController_G.Instance.allLockAppleKnifes[KnifePageMoveController_G.Instance.TargetPage], randU)), true));
 			}
 
 			//unlock and movie button false

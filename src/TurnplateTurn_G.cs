@@ -197,6 +197,10 @@ public class TurnplateTurn_G : MonoBehaviour
     {
         timer = 0;
         timer1 = 0;
+        timer2 = 0;
+        correction = false;
+        correction1 = true;
+        correction2 = true;
         currentStage = 0;
         currentTurn = turn[currentStage].Split('_');
         currentSpeed = float.Parse(currentTurn[0], CultureInfo.InvariantCulture);

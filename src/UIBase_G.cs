@@ -10,7 +10,7 @@ public class UIBase_G : MonoBehaviour {
             transform.name = transform.name.Replace("(Clone)", string.Empty);
             // Parents come before children in this array, and AddComponent wakes active objects at
             // once, so a _SW parent has its sub-manager before its _FW children look for it.
-            Transform[] trans = transform.GetComponentsInChildren<Transform>();
+            Transform[] trans = transform.GetComponentsInChildren<Transform>(true);
             for(int i = 0;i < trans.Length;i ++) {
                 if(trans[i].name.EndsWith("_FW")) {
                     trans[i].gameObject.AddComponent<UIBehaviour_G>();

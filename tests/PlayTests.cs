@@ -127,13 +127,15 @@ public class PlayTests
 
         // stage 14 "0_200_0.6_1.5_0_90/0_0_0_1_3_0/": speed up to 200 deg/s, turn on to the angle the
         // last correction ended at + 90, hold for 1.5 s, stand for 1 s: each round stands 90 deg on from
-        // the last (without the correction it would be 360). The first rounds of a stage carry the
-        // correction flags of the turnplate's last stage (ReTurn leaves them), so only later rounds count.
+        // the last (without the correction it would be 360). The plate first stands at its start while
+        // stage 10's boss panels close; the stage's first round corrects too, to that start + 90, so it
+        // stands 30 deg on from the start (60 + 300 deg turned), not back at it.
         a = Angles(Play(HostSession.NewPlayer(), Classic, Times(13, Skip), Times(120, "wait 0.1", "show"), new[] { "quit" }));
         List<float> standing = new List<float>();
         for (int i = 2; i < a.Length; i++)
             if (a[i] == a[i - 1] && a[i] == a[i - 2] && (i == 2 || a[i - 3] != a[i])) standing.Add(a[i]);
         Assert.True(standing.Count >= 4, string.Join(" ", a));
+        Assert.Equal(30f, Turned(standing[0], standing[1]), 1);
         Assert.Equal(90f, Turned(standing[standing.Count - 3], standing[standing.Count - 2]), 1);
         Assert.Equal(90f, Turned(standing[standing.Count - 2], standing[standing.Count - 1]), 1);
     }
@@ -186,8 +188,24 @@ public class PlayTests
     }
 }
 
+[Collection("Database")]
 public class SceneScriptRuleTests
 {
+    [Fact]
+    public void TheKnifeImpactEffectPointsAwayFromTheTurnplateCentreAtEachHit()
+    {
+        UnityEngine.GameObject stage = new UnityEngine.GameObject("StagePanel_P");
+        stage.SetActive(false);
+        LoadNextStage_G.Instance = stage.AddComponent<LoadNextStage_G>();
+        LoadNextStage_G.Instance.currentTurnplate = new UnityEngine.GameObject("Turnplate").transform;
+        ImpactEffectControl_G effects = stage.AddComponent<ImpactEffectControl_G>();
+        ImpactEffectControl_G.effect = new UnityEngine.GameObject("ImpactEffect").AddComponent<UnityEngine.ParticleSystem>();
+        effects.PlayEffect(new UnityEngine.Vector3(100, 0, 0));
+        effects.PlayEffect(new UnityEngine.Vector3(100, 0, 0));
+        Assert.Equal(90f, ImpactEffectControl_G.effect.transform.eulerAngles.z, 1);
+        UnityEngine.Object.Destroy(stage);
+    }
+
     [Fact]
     public void TextLengthAdaptionStretchesTheFrameTwoLevelsUpToTheTextWidthPlus90()
     {

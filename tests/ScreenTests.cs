@@ -121,6 +121,27 @@ public class InProcessScreenTests
     }
 
     [Fact]
+    public void AnInstantiatedScreenTagsItsInactiveWidgetsToo()
+    {
+        UIManager_G ui = new GameObject("Canvas").AddComponent<UIManager_G>();
+        GameObject prefab = new GameObject("Popup_P");
+        prefab.SetActive(false);
+        GameObject box = new GameObject("Box_SW");
+        box.transform.SetParent(prefab.transform, false);
+        box.SetActive(false);
+        new GameObject("Ok_FW").transform.SetParent(box.transform, false);
+        prefab.AddComponent<UIBase_G>();
+
+        GameObject screen = Object.Instantiate(prefab);
+        screen.SetActive(true);
+        screen.transform.GetChild(0).gameObject.SetActive(true);
+        Assert.Same(screen.transform.GetChild(0).gameObject, ui.GetWidget("Popup_P", "Box_SW"));
+        Assert.Same(screen.transform.GetChild(0).GetChild(0).gameObject, ui.GetWidget("Popup_P/Box_SW", "Ok_FW"));
+        Object.Destroy(ui.gameObject);
+        Object.Destroy(screen);
+    }
+
+    [Fact]
     public void SoundsPlayByNameUnlessSoundIsOffAndTheListenerFollowsTheVoiceSwitch()
     {
         AudioManager_G audio = new GameObject("Audio").AddComponent<AudioManager_G>();

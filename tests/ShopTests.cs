@@ -63,7 +63,7 @@ public class ShopTests
     }
 
     [Fact]
-    public void RandomUnlockHopsThenUnlocksOneAndTakes350()
+    public void RandomUnlockHopsThenUnlocksOneAndTakes350EvenIfThePlayerGoesBack()
     {
         string player = HostSession.NewPlayer();
         var commands = new List<string> { Open };
@@ -73,6 +73,16 @@ public class ShopTests
 
         Assert.DoesNotContain("AppleRandomButton_FW (button)", s[0]);   // hopping
         Assert.Contains("AppleRandomButton_FW (button)", s[1]);
+        Assert.Equal("10", Db(player, "select PlayerGloadCount from PlayerTable"));
+        Assert.Equal("2", Db(player, "select count(*) from KnifeInfoTable where KnifePage = 0 and KnifeUnLock = 1"));
+
+        // Back while the frame hops: the paid knife still unlocks and the button comes back.
+        player = HostSession.NewPlayer();
+        commands = new List<string> { Open };
+        commands.AddRange(Videos(6));
+        commands.AddRange(new[] { "click KnifeShopPanel_P AppleRandomButton_FW", "wait 0.5", "click KnifeShopPanel_P BackButton_FW", "wait 2", Open, "show", "quit" });
+        s = HostSession.Shows(HostSession.Play(player, commands.ToArray()));
+        Assert.Contains("AppleRandomButton_FW (button)", s[0]);
         Assert.Equal("10", Db(player, "select PlayerGloadCount from PlayerTable"));
         Assert.Equal("2", Db(player, "select count(*) from KnifeInfoTable where KnifePage = 0 and KnifeUnLock = 1"));
     }

@@ -240,7 +240,7 @@ public class MainPanelButtonsEventController_G : MonoBehaviour
 								using (AndroidJavaClass uri = new AndroidJavaClass ("android.net.Uri") as AndroidJavaClass)
 								{
 									AndroidJavaObject uriObj = uri.Call<AndroidJavaObject> ("parse", url);
-									jo.Call ("setData", uriObj);
+									lauchIntent.Call ("setData", uriObj);
 									jo.Call ("startActivity", lauchIntent);
 								}
 							}

@@ -103,7 +103,7 @@ public class RestartPanelButtonEventController_G : MonoBehaviour
             float f = UnityEngine.Random.Range(0, 9);
             if (f < 2)
             {
-                if (pumBtnState == PumButtonState.OtherMode)
+                if (pumBtnState == PumButtonState.OtherMode && ADForAppleBtn.transform.GetChild(KnifeHitControl_G.Instance.gameMode == GameMode.ClassicMode ? 4 : 3).gameObject.activeSelf)
                 {
                     return false;
                 }

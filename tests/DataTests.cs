@@ -1,4 +1,4 @@
-// Jobs 1, 16, 19: the launch's XML sync and count, data that persists between launches, the import
+// The launch's XML sync and count, data that persists between launches, the import
 // tools, the XML tool, skill levels and SQLiteTool_G's table calls.
 using System;
 using System.IO;

@@ -1,4 +1,4 @@
-// Job 1: launch to the main panel.
+// Launch to the main panel.
 using Xunit;
 
 public class LaunchTests

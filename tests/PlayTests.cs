@@ -1,4 +1,4 @@
-// Jobs 4, 5, 6, 7 and 18: playing the stages through the host (classic and slide mode, bosses, the
+// Playing the stages through the host (classic and slide mode, bosses, the
 // turnplate's turning, game over, continue and restart), and the scene-script rules a run does not reach.
 using System;
 using System.Collections.Generic;

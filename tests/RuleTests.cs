@@ -1,4 +1,4 @@
-// Rules that the later jobs rest on, run without the host.
+// Rules that play rests on, run without the host.
 using System.Collections.Generic;
 using System.Linq;
 using Xunit;

@@ -1,4 +1,4 @@
-// Jobs 2, 3, 9, 13, 14, 17: the quit dialog, settings, the shop page select panel, the visit and
+// The quit dialog, settings, the shop page select panel, the visit and
 // rate buttons, analytics events from the buttons, and sounds.
 using System.Collections.Generic;
 using System.Linq;

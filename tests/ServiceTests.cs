@@ -1,4 +1,4 @@
-// Jobs 10, 11, 12, 15: reward videos and banners, ad-removal purchases, the leaderboard, error reports.
+// Reward videos and banners, ad-removal purchases, the leaderboard, error reports.
 using System;
 using System.Collections.Generic;
 using System.IO;

@@ -1,4 +1,4 @@
-// Job 8: the knife shop, played through the host.
+// The knife shop, played through the host.
 using System.Collections.Generic;
 using System.Linq;
 using Xunit;

@@ -1,6 +1,6 @@
 /*
  * Posts a JSON request to the first of its urls that answers. getRequestJson gives the device
- * fields (the same ones AndriodDebugTool_G1 puts into a crash report) for the caller to add to.
+ * fields (the same ones AndriodCrashReportTool_G puts into a crash report) for the caller to add to.
  */
 using System.Collections.Generic;
 using System.Threading.Tasks;

@@ -96,10 +96,10 @@ public class ImportToolTests
         SQLiteTurnModeTableTool_G.Instance.SQLCopyTableInfo("TurnModeTable", "TurnModeName", "TurnModeTable", "TurnModeName || ' copy'");
 
         GameObject tools = new GameObject("ImportTools");
-        tools.AddComponent<NewBehaviourScript>();
-        tools.AddComponent<NewBehaviourScript1>();
-        tools.AddComponent<NewBehaviourScript2>();
-        tools.AddComponent<NewBehaviourScript3>();
+        tools.AddComponent<StageXmlImporter>();
+        tools.AddComponent<OtherModeXmlImporter>();
+        tools.AddComponent<TurnModeXmlImporter>();
+        tools.AddComponent<KnifeXmlImporter>();
         UnityEngine.Object.Destroy(tools);
 
         var allStages = stages.SQLGetAllStageInfoTableInfo(string.Empty);

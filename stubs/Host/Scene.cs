@@ -282,7 +282,7 @@ static class Scene
         Canvas.AddComponent<UIManager_G>();
         Canvas.AddComponent<GameManager>();
         Canvas.AddComponent<AndriodDebugTool_G>();
-        Canvas.AddComponent<AndriodDebugTool_G1>();
+        Canvas.AddComponent<AndriodCrashReportTool_G>();
         Canvas.AddComponent<ShowLogTool>();
         Canvas.AddComponent<GameController_G>();
         Canvas.AddComponent<GameObjectResourcesConst_G>();

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 
-public class NewBehaviourScript3 : MonoBehaviour
+public class KnifeXmlImporter : MonoBehaviour
 {
     
     void Awake()
@@ -15,8 +15,8 @@ public class NewBehaviourScript3 : MonoBehaviour
         {
             SQLiteKnifeInfoTableTool_G.Instance.SQLAddKnifeInfoTableInfo(knifeInfos[i]);
         }
-        Dictionary<string, KnifeInfo_G> dic = SQLiteKnifeInfoTableTool_G.Instance.SQLGetAllKnifeInfoTableInfo(string.Empty);
-        Debug.Log(dic.Count);
+        Dictionary<string, KnifeInfo_G> storedKnifes = SQLiteKnifeInfoTableTool_G.Instance.SQLGetAllKnifeInfoTableInfo(string.Empty);
+        Debug.Log(storedKnifes.Count);
     }
 
 

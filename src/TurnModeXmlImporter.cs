@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-public class NewBehaviourScript2 : MonoBehaviour
+public class TurnModeXmlImporter : MonoBehaviour
 {
  	// Use this for initialization
  	void Awake()
@@ -15,7 +15,7 @@ public class NewBehaviourScript2 : MonoBehaviour
         {
             SQLiteTurnModeTableTool_G.Instance.SQLAddTurnModeTableInfo(assetInfo[i]);
         }
-        var i1 = SQLiteTurnModeTableTool_G.Instance.SQLGetAllTurnModeInfoTableInfo(string.Empty);
-        Debug.Log(i1.Count);
+        var storedTurnModes = SQLiteTurnModeTableTool_G.Instance.SQLGetAllTurnModeInfoTableInfo(string.Empty);
+        Debug.Log(storedTurnModes.Count);
     }
 }

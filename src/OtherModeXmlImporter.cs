@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-public class NewBehaviourScript1 : MonoBehaviour
+public class OtherModeXmlImporter : MonoBehaviour
 {
  	// Use this for initialization
  	void Awake()
@@ -15,7 +15,7 @@ public class NewBehaviourScript1 : MonoBehaviour
         {
             SQLiteOtherModeTableTool_G.Instance.SQLAddOtherModeTableInfo(assetInfo[i]);
         }
-        var i1 = SQLiteOtherModeTableTool_G.Instance.SQLGetAllOtherModeInfoTableInfo(string.Empty);
-        Debug.Log(i1.Count);
+        var storedOtherModes = SQLiteOtherModeTableTool_G.Instance.SQLGetAllOtherModeInfoTableInfo(string.Empty);
+        Debug.Log(storedOtherModes.Count);
     }
 }

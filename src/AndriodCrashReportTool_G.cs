@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 
-public class AndriodDebugTool_G1 : MonoBehaviour
+public class AndriodCrashReportTool_G : MonoBehaviour
 {
     private string content = string.Empty;
     private List<string> urls;

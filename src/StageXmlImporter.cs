@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-public class NewBehaviourScript : MonoBehaviour
+public class StageXmlImporter : MonoBehaviour
 {
  	// Use this for initialization
  	void Awake()
@@ -15,8 +15,8 @@ public class NewBehaviourScript : MonoBehaviour
         {
             SQLiteStageInfoTableTool_G.Instance.SQLAddStageInfoTableInfo(assetInfo[i]);
         }
-        var i1 = SQLiteStageInfoTableTool_G.Instance.SQLGetAllStageInfoTableInfo(string.Empty);
-        Debug.Log(i1.Count);
+        var storedStages = SQLiteStageInfoTableTool_G.Instance.SQLGetAllStageInfoTableInfo(string.Empty);
+        Debug.Log(storedStages.Count);
 
 
     }

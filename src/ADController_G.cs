@@ -22,7 +22,7 @@ public class ADController_G : MonoBehaviour
     /// </summary>
     public void Dead()
     {
-        if (++deathIndex >=2)
+        if (++deathIndex >= GameSettingConst_G._DEATHCOUNT_MUSTHTOSEEAD_count)
         {
             // This compares enum order, so BannerAndITTalAD and any type after it, such as allAd,
             // skip the ad.

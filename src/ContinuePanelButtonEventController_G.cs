@@ -71,7 +71,7 @@ public class ContinuePanelButtonEventController_G : MonoBehaviour
                 break;
         }
         restartBtn.gameObject.SetActive(false);
-        remaindTime.text = 10f.ToString();
+        remaindTime.text = GameSettingConst_G._CONTINUE_CONTINUEWAIT_time.ToString();
         circle.fillAmount = 1;
         timer1 = 0;
         timer = 0;
@@ -103,7 +103,7 @@ public class ContinuePanelButtonEventController_G : MonoBehaviour
         }
         timer += Time.deltaTime;
         timer1 += Time.deltaTime;
-        circle.fillAmount = (10 - timer1) / 10;
+        circle.fillAmount = (GameSettingConst_G._CONTINUE_CONTINUEWAIT_time - timer1) / GameSettingConst_G._CONTINUE_CONTINUEWAIT_time;
     }
     void OnDisable()
     {

@@ -69,7 +69,7 @@ public class DoubleHitControl_G : MonoBehaviour
         doubleHitQue.Enqueue(time);
         if (doubleHitQue.Count > 1)
         {
-            if (time - doubleHitQue.Dequeue() <= 1.5f)
+            if (time - doubleHitQue.Dequeue() <= GameSettingConst_G._CLASSICSTAGE_DOUBLEHITINTERVAL_time)
             {
                 doubleHitCounts += 1;
             }
@@ -112,7 +112,7 @@ public class DoubleHitControl_G : MonoBehaviour
         doubleHitQue.Enqueue(time);
         if (doubleHitQue.Count > 1)
         {
-            if (time - doubleHitQue.Dequeue() <= 2f)
+            if (time - doubleHitQue.Dequeue() <= GameSettingConst_G._SLIDESTAGE_DOUBLEHITINTERVAL_time)
             {
                 doubleHitCounts += 1;
             }

@@ -115,12 +115,12 @@ public class GameController_G : MonoBehaviour
 	{
 		// Each group is shown out of 16. For example, 4 unlocked movie knives set the slider to
 		// 0.25 and the label to "4/16". Child 3 of each slider holds the label Text.
-		UIManager_G.instance.GetWidget("KnifeShopPanel_P", "MovieProgressSlider_FW").GetComponent<Slider>().value = (float)allUnLockMovieKnifes.Count / (float)16;
-		UIManager_G.instance.GetWidget("KnifeShopPanel_P", "MovieProgressSlider_FW").transform.GetChild(3).GetComponent<Text>().text = Instance.allUnLockMovieKnifes.Count + "/" + 16;
-		UIManager_G.instance.GetWidget("KnifeShopPanel_P", "BossProgressSlider_FW").GetComponent<Slider>().value = (float)allUnLockBossKnifes.Count / (float)16;
-		UIManager_G.instance.GetWidget("KnifeShopPanel_P", "BossProgressSlider_FW").transform.GetChild(3).GetComponent<Text>().text = Instance.allUnLockBossKnifes.Count + "/" + 16;
-		UIManager_G.instance.GetWidget("KnifeShopPanel_P", "VIPProgressSlider_FW").GetComponent<Slider>().value = (float)allUnLockVipKnifes.Count / (float)16;
-		UIManager_G.instance.GetWidget("KnifeShopPanel_P", "VIPProgressSlider_FW").transform.GetChild(3).GetComponent<Text>().text = Instance.allUnLockVipKnifes.Count + "/" + 16;
+		UIManager_G.instance.GetWidget("KnifeShopPanel_P", "MovieProgressSlider_FW").GetComponent<Slider>().value = (float)allUnLockMovieKnifes.Count / GameSettingConst_G._KNIFE_ALLMOVIEKNIFE_count;
+		UIManager_G.instance.GetWidget("KnifeShopPanel_P", "MovieProgressSlider_FW").transform.GetChild(3).GetComponent<Text>().text = Instance.allUnLockMovieKnifes.Count + "/" + GameSettingConst_G._KNIFE_ALLMOVIEKNIFE_count;
+		UIManager_G.instance.GetWidget("KnifeShopPanel_P", "BossProgressSlider_FW").GetComponent<Slider>().value = (float)allUnLockBossKnifes.Count / GameSettingConst_G._KNIFE_ALLBOSSKNIFE_count;
+		UIManager_G.instance.GetWidget("KnifeShopPanel_P", "BossProgressSlider_FW").transform.GetChild(3).GetComponent<Text>().text = Instance.allUnLockBossKnifes.Count + "/" + GameSettingConst_G._KNIFE_ALLBOSSKNIFE_count;
+		UIManager_G.instance.GetWidget("KnifeShopPanel_P", "VIPProgressSlider_FW").GetComponent<Slider>().value = (float)allUnLockVipKnifes.Count / GameSettingConst_G._KNIFE_ALLVIPKNIFE_count;
+		UIManager_G.instance.GetWidget("KnifeShopPanel_P", "VIPProgressSlider_FW").transform.GetChild(3).GetComponent<Text>().text = Instance.allUnLockVipKnifes.Count + "/" + GameSettingConst_G._KNIFE_ALLVIPKNIFE_count;
 		// On quit, the last unlocked knife's name is saved. It is read through SelectFrameMove_G
 		// and that knife's click component.
 		Application.quitting += () =>

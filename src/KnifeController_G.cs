@@ -183,7 +183,7 @@ public class KnifeController_G : MonoBehaviour
         isPrepare = false;
         image.color = Color.white;
         transform.tag = "Knife";
-        rigidby.velocity = (LoadNextStage_G.Instance.currentTurnplate.position - transform.position).normalized * 400;
+        rigidby.velocity = (LoadNextStage_G.Instance.currentTurnplate.position - transform.position).normalized * GameSettingConst_G._STAGE_KNIFESHOOT_speed;
         AudioManager_G.Instace.PlayClip("knifefly");
 
     }
@@ -256,10 +256,10 @@ public class KnifeController_G : MonoBehaviour
 
             float speedx = Random.Range(-60.0f, 60.0f);
 
-            rigidby.velocity = new Vector3( speedx, -120.0f, 0 );
-            rigidby.mass = 150;
+            rigidby.velocity = new Vector3( speedx, GameSettingConst_G._STAGE_KNIFEFALL_speed, 0 );
+            rigidby.mass = GameSettingConst_G._STAGE_KNIFE_mass;
 
-            float force = Random.Range(-40.0f, 40.0f);
+            float force = Random.Range(-GameSettingConst_G._STAGE_KNIFEFALL_torque, GameSettingConst_G._STAGE_KNIFEFALL_torque);
             if (Mathf.Abs(force) <= 8.0f)
             {
                 if (force > 0) force = 3.0f;
@@ -356,10 +356,10 @@ public class KnifeController_G : MonoBehaviour
                 knife.SetParent(UIManager_G.instance.GetWidget("StagePanel_P", "StagePanel_P").transform);
 
                 knife.GetComponent<Rigidbody2D>().bodyType = RigidbodyType2D.Dynamic;
-                knife.GetComponent<Rigidbody2D>().mass = 150;
+                knife.GetComponent<Rigidbody2D>().mass = GameSettingConst_G._STAGE_KNIFE_mass;
 
                 knife.GetComponent<Rigidbody2D>().velocity = 
-                    Vector3.up * -120 * Random.Range(0.8f, 1.2f);
+                    Vector3.up * GameSettingConst_G._STAGE_KNIFEFALL_speed * Random.Range(0.8f, 1.2f);
 
                 float force = Random.Range(-10.0f, 10.0f);
                 if (Mathf.Abs(force) <= 5.0f)

@@ -72,12 +72,12 @@ public class KnifeImageClickEvent_G : MonoBehaviour
         {
             if (!currentKnife.UnLock)
             {
-                if (currentKnife.knifePos.x < 1)
+                if (currentKnife.knifePos.x < GameSettingConst_G._PAGE_MOVIEKNIFE_startPage)
                 {
                     appleUnLockButton.transform.GetChild(0).GetComponent<Text>().text = currentKnife.knifeApplePrice.ToString();
                     SetUnLockButton(true, false, false);
                 }
-                else if (currentKnife.knifePos.x < 2)
+                else if (currentKnife.knifePos.x < GameSettingConst_G._PAGE_BOSSKNIFE_startPage)
                 {
                     movieUnLockButton.transform.GetChild(0).GetComponent<Text>().text = currentKnife.KnifeMoviePrice.ToString();
                     SetUnLockButton(false, true, false);

@@ -42,20 +42,20 @@ public class KnifeInfo_G
                     case KnifeGroup.movie:
                         GameController_G.Instance.allUnLockMovieKnifes.Add(knifeName, this);
                         GameObject uiObj = UIManager_G.instance.GetWidget("KnifeShopPanel_P", "MovieProgressSlider_FW");
-                        uiObj.GetComponent<Slider>().value = GameController_G.Instance.allUnLockMovieKnifes.Count / 16.0f;
-                        uiObj.transform.GetChild(3).GetComponent<Text>().text = GameController_G.Instance.allUnLockMovieKnifes.Count + "/" + 16;
+                        uiObj.GetComponent<Slider>().value = GameController_G.Instance.allUnLockMovieKnifes.Count / (float)GameSettingConst_G._KNIFE_ALLMOVIEKNIFE_count;
+                        uiObj.transform.GetChild(3).GetComponent<Text>().text = GameController_G.Instance.allUnLockMovieKnifes.Count + "/" + GameSettingConst_G._KNIFE_ALLMOVIEKNIFE_count;
                         break;
                     case KnifeGroup.boss:
                         GameController_G.Instance.allUnLockBossKnifes.Add(knifeName, this);
                         GameObject bossObj = UIManager_G.instance.GetWidget("KnifeShopPanel_P", "BossProgressSlider_FW");
-                        bossObj.GetComponent<Slider>().value = GameController_G.Instance.allUnLockBossKnifes.Count / 16.0f;
-                        bossObj.transform.GetChild(3).GetComponent<Text>().text = GameController_G.Instance.allUnLockBossKnifes.Count + "/" + 16;
+                        bossObj.GetComponent<Slider>().value = GameController_G.Instance.allUnLockBossKnifes.Count / (float)GameSettingConst_G._KNIFE_ALLBOSSKNIFE_count;
+                        bossObj.transform.GetChild(3).GetComponent<Text>().text = GameController_G.Instance.allUnLockBossKnifes.Count + "/" + GameSettingConst_G._KNIFE_ALLBOSSKNIFE_count;
                         break;
                     case KnifeGroup.VIP:
                         GameController_G.Instance.allUnLockVipKnifes.Add(knifeName, this);
                         GameObject vipObj = UIManager_G.instance.GetWidget("KnifeShopPanel_P", "VIPProgressSlider_FW");
-                        vipObj.GetComponent<Slider>().value = GameController_G.Instance.allUnLockVipKnifes.Count / 16.0f;
-                        vipObj.transform.GetChild(3).GetComponent<Text>().text = GameController_G.Instance.allUnLockVipKnifes.Count + "/" + 16;
+                        vipObj.GetComponent<Slider>().value = GameController_G.Instance.allUnLockVipKnifes.Count / (float)GameSettingConst_G._KNIFE_ALLVIPKNIFE_count;
+                        vipObj.transform.GetChild(3).GetComponent<Text>().text = GameController_G.Instance.allUnLockVipKnifes.Count + "/" + GameSettingConst_G._KNIFE_ALLVIPKNIFE_count;
                         break;
                     default:
                         break;

@@ -153,7 +153,7 @@ public class KnifeShopButtonsEventController_G : MonoBehaviour
 
 		RestartPanelButtonEventController_G.OnLoadingShowAd(WKAdMode.RewardVedioShowType.GetCoin);
 
-		WKAdPlacement.getRewardVedioAd (this.gameObject, 1320246, MainPanelButtonsEventController_G.rewardListener);
+		WKAdPlacement.getRewardVedioAd (this.gameObject, WKAdMode.Seq_FB_Admob_FB_Admob_FB_Admob, MainPanelButtonsEventController_G.rewardListener);
 	}
 
 	public void MovieForAppleBtnPresent ()
@@ -171,7 +171,7 @@ public class KnifeShopButtonsEventController_G : MonoBehaviour
 
 		RestartPanelButtonEventController_G.OnLoadingShowAd(WKAdMode.RewardVedioShowType.UnlockKnife);
 
-		WKAdPlacement.getRewardVedioAd (this.gameObject, 1320246, MainPanelButtonsEventController_G.rewardListener);
+		WKAdPlacement.getRewardVedioAd (this.gameObject, WKAdMode.Seq_FB_Admob_FB_Admob_FB_Admob, MainPanelButtonsEventController_G.rewardListener);
 	}
 
 	public void MovieUnLockBtnPresent ()

@@ -98,7 +98,7 @@ public class MainPanelButtonsEventController_G : MonoBehaviour
 		rewardListener.AdClosedEvent += delegate
 		{
 			//加载下一个广告
-			WKAdPlacement.getRewardVedioAd(gameObject, 1320246, rewardListener);
+			WKAdPlacement.getRewardVedioAd(gameObject, WKAdMode.Seq_FB_Admob_FB_Admob_FB_Admob, rewardListener);
 			PumButtonController_G.ChangeAllPumButtonState ();
 		};
 		rewardListener.AdOpeningEvent += rewardOpen;
@@ -113,7 +113,7 @@ public class MainPanelButtonsEventController_G : MonoBehaviour
 			WKBannerAdRequester.getBanner_Admob_Admob ();
 		}
 		//加载奖励视频
-		WKAdPlacement.getRewardVedioAd(this.gameObject, 1320246, MainPanelButtonsEventController_G.rewardListener);
+		WKAdPlacement.getRewardVedioAd(this.gameObject, WKAdMode.Seq_FB_Admob_FB_Admob_FB_Admob, MainPanelButtonsEventController_G.rewardListener);
 	}
 
 	private void OnEnable ()
@@ -147,7 +147,7 @@ public class MainPanelButtonsEventController_G : MonoBehaviour
 	public void PlayClassicButtonClick ()
 	{
 		FireBaseCore.logEvent (FireBaseEvents.Play_Classic);
-		WKAdPlacement.getHomePageAd(4280931, gameObject, interstitialListener);
+		WKAdPlacement.getHomePageAd(WKAdMode.Seq_Admob_FB_Admob_FB_Admob_FB, gameObject, interstitialListener);
 
 		KnifeHitControl_G.Instance.gameMode = GameMode.ClassicMode;
 		UIManager_G.instance.GetWidget ("StagePanel_P", "StagePanel_P").SetActive (true);
@@ -158,7 +158,7 @@ public class MainPanelButtonsEventController_G : MonoBehaviour
 	public void PlaySlideButtonClick ()
 	{
 		FireBaseCore.logEvent (FireBaseEvents.Play_Start);
-		WKAdPlacement.getHomePageAd(4280931, gameObject, interstitialListener);
+		WKAdPlacement.getHomePageAd(WKAdMode.Seq_Admob_FB_Admob_FB_Admob_FB, gameObject, interstitialListener);
 
 		KnifeHitControl_G.Instance.gameMode = GameMode.SlideKnifeMode;
 		UIManager_G.instance.GetWidget ("StagePanel_P", "StagePanel_P").SetActive (true);

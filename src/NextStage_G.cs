@@ -14,8 +14,8 @@ public class NextStage_G : MonoBehaviour
                 Transform other = KnifeHitControl_G.Instance.allOtherKnifes[i].transform;
                 other.SetParent(UIManager_G.instance.GetWidget("StagePanel_P", "StagePanel_P").transform);
                 other.GetComponent<Rigidbody2D>().bodyType = RigidbodyType2D.Dynamic;
-                other.GetComponent<Rigidbody2D>().mass = 150;
-                other.GetComponent<Rigidbody2D>().velocity = Vector3.up * -120 * Random.Range(0.8f, 1.2f);
+                other.GetComponent<Rigidbody2D>().mass = GameSettingConst_G._STAGE_KNIFE_mass;
+                other.GetComponent<Rigidbody2D>().velocity = Vector3.up * GameSettingConst_G._STAGE_KNIFEFALL_speed * Random.Range(0.8f, 1.2f);
                 float torque = Random.Range(-10f, 10f);
                 if (Mathf.Abs(torque) <= 5)
                 {

@@ -84,7 +84,7 @@ public class RestartPanelButtonEventController_G : MonoBehaviour
     public void ADForAppleBtnClick()
     {
         OnLoadingShowAd(WKAdMode.RewardVedioShowType.GetCoin);
-        WKAdPlacement.getRewardVedioAd(gameObject, 1320246, MainPanelButtonsEventController_G.rewardListener);
+        WKAdPlacement.getRewardVedioAd(gameObject, WKAdMode.Seq_FB_Admob_FB_Admob_FB_Admob, MainPanelButtonsEventController_G.rewardListener);
     }
 
     public bool SetPumBtnState()
@@ -135,7 +135,7 @@ public class RestartPanelButtonEventController_G : MonoBehaviour
     {
         if (WKVideoAdRequester.VideoExists())
         {
-            WKAdPlacement.showRewardVedioAd(21124918, type);
+            WKAdPlacement.showRewardVedioAd(WKAdMode.Seq_FB_Admob_FB_Admob_U3_FB_Admob, type);
             return true;
         }
         else
@@ -145,7 +145,7 @@ public class RestartPanelButtonEventController_G : MonoBehaviour
             {
                 if (WKVideoAdRequester.VideoExists())
                 {
-                    WKAdPlacement.showRewardVedioAd(21124918, type);
+                    WKAdPlacement.showRewardVedioAd(WKAdMode.Seq_FB_Admob_FB_Admob_U3_FB_Admob, type);
                     LoadingPanel.m_LoadingPanel.SetActive(false);
                 }
             };

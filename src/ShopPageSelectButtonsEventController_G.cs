@@ -32,11 +32,11 @@ public class ShopPageSelectButtonsEventController_G : MonoBehaviour
         {
             lockAppleKnifesCount += GameController_G.Instance.allLockAppleKnifes[i].Count;
         }
-        appleProgress.text = (16 - lockAppleKnifesCount).ToString() + "/" + 16.ToString();
-        movieProgress.text = GameController_G.Instance.allUnLockMovieKnifes.Count.ToString() + "/" + 16.ToString();
-        bossProgress.text = GameController_G.Instance.allUnLockBossKnifes.Count.ToString() + "/" + 16.ToString();
-        VipProgress.text = GameController_G.Instance.allUnLockVipKnifes.Count.ToString() + "/" + 16.ToString();
-        packProgress.text = GameController_G.Instance.allUnLockVipKnifes.Count.ToString() + "/" + 16.ToString();
+        appleProgress.text = (GameSettingConst_G._KNIFE_ALLAPPLEKNIFE_count - lockAppleKnifesCount).ToString() + "/" + GameSettingConst_G._KNIFE_ALLAPPLEKNIFE_count.ToString();
+        movieProgress.text = GameController_G.Instance.allUnLockMovieKnifes.Count.ToString() + "/" + GameSettingConst_G._KNIFE_ALLMOVIEKNIFE_count.ToString();
+        bossProgress.text = GameController_G.Instance.allUnLockBossKnifes.Count.ToString() + "/" + GameSettingConst_G._KNIFE_ALLBOSSKNIFE_count.ToString();
+        VipProgress.text = GameController_G.Instance.allUnLockVipKnifes.Count.ToString() + "/" + GameSettingConst_G._KNIFE_ALLVIPKNIFE_count.ToString();
+        packProgress.text = GameController_G.Instance.allUnLockVipKnifes.Count.ToString() + "/" + GameSettingConst_G._KNIFE_ALLVIPKNIFE_count.ToString();
     }
     /// <summary>
     /// 返回按钮触发函数

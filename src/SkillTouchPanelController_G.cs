@@ -12,7 +12,7 @@ public class SkillTouchPanelController_G : MonoBehaviour
     }
     IEnumerator control()
     {
-        yield return new WaitForSeconds(1f);
+        yield return new WaitForSeconds(GameSettingConst_G._STAGE_SKILLTOUCHWAIT_time);
         if (isContinue)
         {
             isContinue = false;

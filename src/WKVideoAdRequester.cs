@@ -341,7 +341,7 @@ public class WKVideoAdRequester
 	public static bool VideoExists ()
 	{
 		// 没有准备好的FB广告，并且admob广告也没准备好，并且unityAd没准备好的才算广告不在
-		if (WKAdContainer.FBVedioAdMap.Count == 0 && Admob_STATUS != AdStatus.Loaded && !Advertisement.IsReady ("rewardedVideo")) {
+		if (WKAdContainer.FBVedioAdMap.Count == 0 && Admob_STATUS != AdStatus.Loaded && !Advertisement.IsReady (WKAdIds.u3dCPM1_1)) {
 			return false;
 		}
 		return true;

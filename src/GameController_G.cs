@@ -76,10 +76,8 @@ public class GameController_G : MonoBehaviour
 		// key for the indexer on the next lines to find its group.
 		for (int j = 0; j < 1; j++)
 		{
-			Dictionary<string, KnifeInfo_G> LockDic = new Dictionary<string, KnifeInfo_G>();
-			Dictionary<string, KnifeInfo_G> UnLockDic = new Dictionary<string, KnifeInfo_G>();
-			allLockAppleKnifes.Add(j, LockDic);
-			allAppleKnifes.Add(j, UnLockDic);
+			allLockAppleKnifes.Add(j, new Dictionary<string, KnifeInfo_G>());
+			allAppleKnifes.Add(j, new Dictionary<string, KnifeInfo_G>());
 		}
 		// Knives are visited by position through GetValueInDicByIndex. Add throws on a duplicate
 		// knife name within one target dictionary.
@@ -91,20 +89,20 @@ public class GameController_G : MonoBehaviour
 			if (knife.knifeGroup == KnifeGroup.apple)
 			{
 				allAppleKnifes[(int)knife.knifePos.x].Add(knife.knifeName, knife);
-				if (knife.UnLock == false)
+				if (!knife.UnLock)
 				{
 					allLockAppleKnifes[(int)knife.knifePos.x].Add(knife.knifeName, knife);
 				}
 			}
-			else if (knife.knifeGroup == KnifeGroup.movie && knife.UnLock == true)
+			else if (knife.knifeGroup == KnifeGroup.movie && knife.UnLock)
 			{
 				allUnLockMovieKnifes.Add(knife.knifeName, knife);
 			}
-			else if (knife.knifeGroup == KnifeGroup.boss && knife.UnLock == true)
+			else if (knife.knifeGroup == KnifeGroup.boss && knife.UnLock)
 			{
 				allUnLockBossKnifes.Add(knife.knifeName, knife);
 			}
-			else if (knife.knifeGroup == KnifeGroup.VIP && knife.UnLock == true)
+			else if (knife.knifeGroup == KnifeGroup.VIP && knife.UnLock)
 			{
 				allUnLockVipKnifes.Add(knife.knifeName, knife);
 			}

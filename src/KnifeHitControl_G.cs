@@ -268,8 +268,7 @@ public class KnifeHitControl_G : MonoBehaviour, IPointerDownHandler, IDragHandle
     /// <returns></returns>
     public GameObject CreateLeftKnife()
     {
-        GameObject knife = CreateKnife(12f);
-        return knife;
+        return CreateKnife(12f);
     }
 
     /// <summary>
@@ -278,8 +277,7 @@ public class KnifeHitControl_G : MonoBehaviour, IPointerDownHandler, IDragHandle
     /// <returns></returns>
     public GameObject CreateRightKnife()
     {
-        GameObject knife = CreateKnife(-12f);
-        return knife;
+        return CreateKnife(-12f);
     }
 
     public void ClassicStartPrepare()
@@ -299,7 +297,7 @@ public class KnifeHitControl_G : MonoBehaviour, IPointerDownHandler, IDragHandle
             LoadNextStage_G.Instance.currentTurnplate = ObjectPoolTool_G.Instance.SpawnTurnplate().transform;
         }
 
-        currentKnife = CreateKnife().transform; ;
+        currentKnife = CreateKnife().transform;
 
         LoadNextStage_G.Instance.stageIndex = 1;
     }
@@ -500,7 +498,7 @@ public class KnifeHitControl_G : MonoBehaviour, IPointerDownHandler, IDragHandle
         }
         for (int i = 0; i < allKnifeSigns.Count; i++)
         {
-            allKnifeSigns[i].GetComponent<Image>().color = Color.Lerp(GameSettingConst_G._STAGE_HPSTARTCOLOR_color,GameSettingConst_G._STAGE_HPLASTCOLOR_color ,i / (float)11);
+            allKnifeSigns[i].GetComponent<Image>().color = Color.Lerp(GameSettingConst_G._STAGE_HPSTARTCOLOR_color,GameSettingConst_G._STAGE_HPLASTCOLOR_color ,i / 11f);
         }
     }
 

@@ -17,9 +17,9 @@ public class KnifeImageClickEvent_G : MonoBehaviour
 
         if (bossUnLockImage == null)
         {
-            bossUnLockImage = UIManager_G.instance.GetWidget("KnifeShopPanel_P", "BossKnifeInfo_FW"); ;
-            appleUnLockButton = UIManager_G.instance.GetWidget("KnifeShopPanel_P", "AppleUnLockButton_FW"); ;
-            movieUnLockButton = UIManager_G.instance.GetWidget("KnifeShopPanel_P", "MovieUnLockButton_FW"); ;
+            bossUnLockImage = UIManager_G.instance.GetWidget("KnifeShopPanel_P", "BossKnifeInfo_FW");
+            appleUnLockButton = UIManager_G.instance.GetWidget("KnifeShopPanel_P", "AppleUnLockButton_FW");
+            movieUnLockButton = UIManager_G.instance.GetWidget("KnifeShopPanel_P", "MovieUnLockButton_FW");
 
         }
     }

@@ -25,7 +25,7 @@ public class KnifeInfo_G
             {
                 return;
             }
-            SQLiteKnifeInfoTableTool_G.Instance.SQLUpdateKnifeInfoTableInfo("KnifeUnLock", BoolToInt(unLock), $"{"KnifeName"} = {SQLiteTool_G.Instance.StringToSQLString(knifeName)}");
+            SQLiteKnifeInfoTableTool_G.Instance.SQLUpdateKnifeInfoTableInfo("KnifeUnLock", BoolToInt(unLock), $"KnifeName = {SQLiteTool_G.Instance.StringToSQLString(knifeName)}");
 
             //刀盒图片颜色随解锁变化：更变背景图片颜色 刀盒图片 变化
             Image img = KnifeDefaultInfoDeploy_G.Instance.GetKnifeImageBGbyKnife(this).GetComponent<Image>();
@@ -83,7 +83,7 @@ public class KnifeInfo_G
             {
                 return;
             }
-            SQLiteKnifeInfoTableTool_G.Instance.SQLUpdateKnifeInfoTableInfo("KnifeMoviePrice", knifeMoviePrice, $"{"KnifeName"} = {SQLiteTool_G.Instance.StringToSQLString(knifeName)}");
+            SQLiteKnifeInfoTableTool_G.Instance.SQLUpdateKnifeInfoTableInfo("KnifeMoviePrice", knifeMoviePrice, $"KnifeName = {SQLiteTool_G.Instance.StringToSQLString(knifeName)}");
             //detailUI广告解锁价格同步
             Text unLockCostText = UIManager_G.instance.GetWidget("KnifeShopPanel_P", "MovieUnLockButton_FW").transform.GetChild(0).GetComponent<Text>();
             unLockCostText.text = (int.Parse(unLockCostText.text) - 1).ToString();
@@ -116,15 +116,13 @@ public class KnifeInfo_G
     }
     public static KnifeInfo_G SQLKnifeInfoToKnifeInfo(Dictionary<string, object> sqlKnifeInfo)
     {
-        KnifeGroup res;
-        res = GetGroupByID((int)(long)sqlKnifeInfo["KnifeGroup"]);
         return new KnifeInfo_G(
             sqlKnifeInfo["KnifeName"].ToString(),
             new Vector3((int)(long)sqlKnifeInfo["KnifePage"], (int)(long)sqlKnifeInfo["KnifeRow"], (int)(long)sqlKnifeInfo["KnifeColumn"]),
             IntToBool((int)(long)sqlKnifeInfo["KnifeUnLock"]),
             sqlKnifeInfo["KnifeShadowName"].ToString(),
             sqlKnifeInfo["KnifeImageName"].ToString(),
-            res,
+            GetGroupByID((int)(long)sqlKnifeInfo["KnifeGroup"]),
             (int)(long)sqlKnifeInfo["KnifeApplePrice"],
             (int)(long)sqlKnifeInfo["KnifeMoviePrice"]);
     }
@@ -209,7 +207,7 @@ public class SQLiteKnifeInfoTableTool_G : SQLiteTool_G
     /// <returns></returns>
     public Dictionary<string, KnifeInfo_G> SQLGetAllKnifeInfoTableInfo(string sqlCondition)
     {
-        Dictionary<string, KnifeInfo_G> knifeInfoDic = new Dictionary<string, KnifeInfo_G>() { };
+        Dictionary<string, KnifeInfo_G> knifeInfoDic = new Dictionary<string, KnifeInfo_G>();
 
         List<Dictionary<string, object>> sqlKnifeInfoList = SQLQueryAllInfo("KnifeInfoTable", "*", sqlCondition);
         for (int i = 0; i < sqlKnifeInfoList.Count; i++)
@@ -224,8 +222,8 @@ public class SQLiteKnifeInfoTableTool_G : SQLiteTool_G
     {
         Dictionary<string, KnifeInfo_G>[] knifeInfos = new Dictionary<string, KnifeInfo_G>[2];
 
-        knifeInfos[0] = SQLGetAllKnifeInfoTableInfo($"{"KnifeUnLock"} = true");
-        knifeInfos[1] = SQLGetAllKnifeInfoTableInfo($"{"KnifeUnLock"} = false");
+        knifeInfos[0] = SQLGetAllKnifeInfoTableInfo("KnifeUnLock = true");
+        knifeInfos[1] = SQLGetAllKnifeInfoTableInfo("KnifeUnLock = false");
 
         return knifeInfos;
     }

@@ -163,7 +163,7 @@ public class LoadNextStage_G : MonoBehaviour
         {
             var go = ObjectPoolTool_G.Instance.SpawnOtherKnife();
             SetOtherPos(float.Parse(tmp[i]), go.transform);
-            ((RectTransform)go.GetComponent<RectTransform>()).localRotation = Quaternion.Euler(new Vector3(0, 0, 180-float.Parse(tmp[i])));
+            go.GetComponent<RectTransform>().localRotation = Quaternion.Euler(new Vector3(0, 0, 180-float.Parse(tmp[i])));
             KnifeHitControl_G.Instance.allOtherKnifes.Add(go);
         }
 
@@ -172,7 +172,7 @@ public class LoadNextStage_G : MonoBehaviour
         {
             var go = ObjectPoolTool_G.Instance.SpawnApple();
             SetApplePos(float.Parse(tmp1[i]), go.transform);
-            ((RectTransform)go.GetComponent<RectTransform>()).localRotation = Quaternion.Euler(new Vector3(0, 0, -float.Parse(tmp1[i])));
+            go.GetComponent<RectTransform>().localRotation = Quaternion.Euler(new Vector3(0, 0, -float.Parse(tmp1[i])));
 
             if (InRange(0f, 1f, GameManager.player.GoldGua))
             {

@@ -227,9 +227,9 @@ public class MainPanelButtonsEventController_G : MonoBehaviour
 	{
 		try
 		{
-			using (AndroidJavaClass jc = new AndroidJavaClass ("com.unity3d.player.UnityPlayer") as AndroidJavaClass)
+			using (AndroidJavaClass jc = new AndroidJavaClass ("com.unity3d.player.UnityPlayer"))
 			{
-				using (AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject> ("currentActivity") as AndroidJavaObject)
+				using (AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject> ("currentActivity"))
 				{
 					using (AndroidJavaObject packageManager = jo.Call<AndroidJavaObject> ("getPackageManager"))
 					{
@@ -237,7 +237,7 @@ public class MainPanelButtonsEventController_G : MonoBehaviour
 						{
 							if (lauchIntent != null)
 							{
-								using (AndroidJavaClass uri = new AndroidJavaClass ("android.net.Uri") as AndroidJavaClass)
+								using (AndroidJavaClass uri = new AndroidJavaClass ("android.net.Uri"))
 								{
 									AndroidJavaObject uriObj = uri.Call<AndroidJavaObject> ("parse", url);
 									lauchIntent.Call ("setData", uriObj);

@@ -131,7 +131,7 @@ public class ObjectPoolTool_G
         }
         else
         {
-            knife.transform.SetParent(null); ;
+            knife.transform.SetParent(null);
         }
 
         if (knife.CompareTag("GoldApple"))

@@ -26,7 +26,7 @@ public class RestartPanelButtonEventController_G : MonoBehaviour
         ADForAppleBtn = UIManager_G.instance.GetWidget("RestartPanel_P", "MovieButton_FW").GetComponent<Button>();
         visitBtn = UIManager_G.instance.GetWidget("RestartPanel_P", "VisitButton_FW").GetComponent<Button>();
         GetComponent<Button>();
-        restartBtn.onClick.AddListener(new UnityAction(RestartBtnClick));
+        restartBtn.onClick.AddListener(RestartBtnClick);
         homeBtn.onClick.AddListener(HomeBtnClick);
         //购买刀具
         knifeShopBtn.onClick.AddListener(KnifeShopBtnClick);
@@ -65,7 +65,7 @@ public class RestartPanelButtonEventController_G : MonoBehaviour
 
     public void HomeBtnClick()
     {
-        UIManager_G.instance.GetWidget("MainPanel_P", "MainPanel_P").gameObject.SetActive(true);
+        UIManager_G.instance.GetWidget("MainPanel_P", "MainPanel_P").SetActive(true);
         gameObject.SetActive(false);
     }
 
@@ -188,7 +188,7 @@ public class RestartPanelButtonEventController_G : MonoBehaviour
             {
                 case PumButtonState.RewadrAd:
                     ADForAppleBtn.transform.GetChild(0).gameObject.SetActive(true);
-                    ADForAppleBtn.onClick.AddListener(new UnityAction(ADForAppleBtnClick));
+                    ADForAppleBtn.onClick.AddListener(ADForAppleBtnClick);
                     break;
                 case PumButtonState.RemoveAd:
                     ADForAppleBtn.transform.GetChild(1).gameObject.SetActive(true);
@@ -199,7 +199,7 @@ public class RestartPanelButtonEventController_G : MonoBehaviour
                     break;
                 case PumButtonState.KnifeShop:
                     ADForAppleBtn.transform.GetChild(2).gameObject.SetActive(true);
-                    ADForAppleBtn.onClick.AddListener(new UnityAction(KnifeShopBtnClick));
+                    ADForAppleBtn.onClick.AddListener(KnifeShopBtnClick);
                     break;
                 case PumButtonState.OtherMode:
                     switch (KnifeHitControl_G.Instance.gameMode)
@@ -215,7 +215,7 @@ public class RestartPanelButtonEventController_G : MonoBehaviour
                         default:
                             break;
                     }
-                    ADForAppleBtn.onClick.AddListener(new UnityAction(RestartBtnClick));
+                    ADForAppleBtn.onClick.AddListener(RestartBtnClick);
                     break;
                 default:
                     break;

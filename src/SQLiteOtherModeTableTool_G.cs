@@ -58,7 +58,7 @@ public class SQLiteOtherModeTableTool_G : SQLiteTool_G
     /// <returns></returns>
     public Dictionary<string, OtherModeInfo_G> SQLGetAllOtherModeInfoTableInfo(string sqlCondition)
     {
-        Dictionary<string, OtherModeInfo_G> otherModeInfoDic = new Dictionary<string, OtherModeInfo_G>() { };
+        Dictionary<string, OtherModeInfo_G> otherModeInfoDic = new Dictionary<string, OtherModeInfo_G>();
 
         List<Dictionary<string, object>> sqlOtherModeInfoList = SQLQueryAllInfo("OtherModeTable", "*", sqlCondition);
         for (int i = 0; i < sqlOtherModeInfoList.Count; i++)

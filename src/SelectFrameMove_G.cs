@@ -11,7 +11,7 @@ public class SelectFrameMove_G : MonoBehaviour
 
 	private void Awake ()
 	{
-		KnifeImageClickEvent_G.click += new SelectCallBack (MoveToTarget);
+		KnifeImageClickEvent_G.click += MoveToTarget;
 
 		image = transform.GetComponent<Image> ();
 

@@ -135,7 +135,7 @@ public class StageInfo_G {
     {
         // Colour is stored as one text value with its components joined by underscores, e.g.
         // Color(1, 0.5, 0, 1) becomes 1_0.5_0_1; the reader splits it back on the same character.
-        string bossColor = stage.bossColor.r.ToString() + "_" + stage.bossColor.g + "_" + stage.bossColor.b + "_" + stage.bossColor.a;
+        string bossColor = stage.bossColor.r + "_" + stage.bossColor.g + "_" + stage.bossColor.b + "_" + stage.bossColor.a;
         // Values are emitted without column names, so their order must match the table's column
         // order exactly, as read back below: StageName through HitAudioClipName, then BossColor,
         // with boxWeight x and y filling WhiteBoxWeight and BlueBoxWeight.

@@ -62,7 +62,7 @@ public class TurnplateTurn_G : MonoBehaviour
             correction2 = false;
         }
 
-        if (correction == false)
+        if (!correction)
         {
 
             if (timer1 < float.Parse(currentTurn[2], CultureInfo.InvariantCulture))
@@ -182,7 +182,7 @@ public class TurnplateTurn_G : MonoBehaviour
     /// </summary>
     public void Turn(string turnModeName)
     {
-        currentTurnMode = GameController_G.Instance.allTurnMode.ContainsKey(turnModeName) ? currentTurnMode = GameController_G.Instance.allTurnMode[turnModeName] : currentTurnMode = new TurnModeInfo_G(string.Empty, "0_100_1.8_0_0_90/");
+        currentTurnMode = GameController_G.Instance.allTurnMode.ContainsKey(turnModeName) ? GameController_G.Instance.allTurnMode[turnModeName] : new TurnModeInfo_G(string.Empty, "0_100_1.8_0_0_90/");
         
         string[] a = currentTurnMode.turnMode.Split('/');
         turn.Clear();

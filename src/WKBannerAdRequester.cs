@@ -113,7 +113,6 @@ public class WKBannerAdRequester {
 
     public void HandleOnAdFailedToLoad(object sender, AdFailedToLoadEventArgs args) {
         ShowLogTool.WriteInLogQueue("Banner HandleFailedToReceiveAd: " + args.Message);
-        string adUnitId = currentLayer.adId;
         currentLayer = currentLayer.nextStage;
 
         if (currentLayer == null) {

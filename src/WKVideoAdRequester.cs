@@ -50,7 +50,7 @@ public class WKVideoAdRequester
 
 	public static WKVideoAdRequester createInstance (GameObject gameObject, List<Layer> stageList)
 	{
-		return createInstance (gameObject, stageList, (WKRewardVedioAdListener)null);
+		return createInstance (gameObject, stageList, null);
 	}
 
 
@@ -307,15 +307,15 @@ public class WKVideoAdRequester
 		// RewardedVideoAd should be registered before loading.
 		fbRewardVideo.Register (gameObject);
 
-		fbRewardVideo.RewardedVideoAdDidLoad = new FBRewardedVideoAdBridgeCallback (this.FBHandleRewardVideoLoaded);
-		fbRewardVideo.RewardedVideoAdDidFailWithError = new FBRewardedVideoAdBridgeErrorCallback (this.FBHandleRewardVideoFailedToLoad);
-		fbRewardVideo.RewardedVideoAdWillLogImpression = new FBRewardedVideoAdBridgeCallback (this.FBHandleRewardVideoImpress);
+		fbRewardVideo.RewardedVideoAdDidLoad = FBHandleRewardVideoLoaded;
+		fbRewardVideo.RewardedVideoAdDidFailWithError = FBHandleRewardVideoFailedToLoad;
+		fbRewardVideo.RewardedVideoAdWillLogImpression = FBHandleRewardVideoImpress;
 		// FBAd reward video clicked event
-		fbRewardVideo.RewardedVideoAdDidClick = new FBRewardedVideoAdBridgeCallback (this.FBHandleRewardVideoClick);
+		fbRewardVideo.RewardedVideoAdDidClick = FBHandleRewardVideoClick;
 		// FBAd reward video rewarded event 
-		fbRewardVideo.RewardedVideoAdComplete = new FBRewardedVideoAdBridgeCallback (this.FBHandleRewardVideoRewarded);
-		fbRewardVideo.RewardedVideoAdDidClose = new FBRewardedVideoAdBridgeCallback (this.FBHandleRewardVideoClose);
-		fbRewardVideo.RewardedVideoAdActivityDestroyed = new FBRewardedVideoAdBridgeCallback (this.FBHandleVideoAdActivityDestroyed);
+		fbRewardVideo.RewardedVideoAdComplete = FBHandleRewardVideoRewarded;
+		fbRewardVideo.RewardedVideoAdDidClose = FBHandleRewardVideoClose;
+		fbRewardVideo.RewardedVideoAdActivityDestroyed = FBHandleVideoAdActivityDestroyed;
 		fbRewardVideo.LoadAd ();
 	}
 

@@ -110,12 +110,12 @@ public class XMLToolScript : NormalSingleton<XMLToolScript> {
 			} else {
 				isUnLock = true;
 			}
-			string str = xmlNodeList [i] ["BossColor"].InnerText;
+			string bossColorText = xmlNodeList [i] ["BossColor"].InnerText;
 			Color bosscolor = new Color (
-				                   float.Parse (str.Split ('_') [0].ToString (), CultureInfo.InvariantCulture),
-				                   float.Parse (str.Split ('_') [1].ToString (), CultureInfo.InvariantCulture),
-				                   float.Parse (str.Split ('_') [2].ToString (), CultureInfo.InvariantCulture),
-				                   float.Parse (str.Split ('_') [3].ToString (), CultureInfo.InvariantCulture)
+				                   float.Parse (bossColorText.Split ('_') [0], CultureInfo.InvariantCulture),
+				                   float.Parse (bossColorText.Split ('_') [1], CultureInfo.InvariantCulture),
+				                   float.Parse (bossColorText.Split ('_') [2], CultureInfo.InvariantCulture),
+				                   float.Parse (bossColorText.Split ('_') [3], CultureInfo.InvariantCulture)
 			                   );
 			StageInfo_G info = new StageInfo_G (
 				                   xmlNodeList [i] ["StageName"].InnerText,

@@ -7,7 +7,7 @@ using UnityEngine;
 public class ADController_G : MonoBehaviour
 {
     // Ad mode sequence of the home page interstitial, as the main panel requests it.
-    private const int HomePageAdPlacementId = WKAdMode.Seq_Admob_FB_Admob_FB_Admob_FB;
+    private const int HomePageAdMode = WKAdMode.Seq_Admob_FB_Admob_FB_Admob_FB;
 
     public static ADController_G instance;
     public int deathIndex = 0;
@@ -28,8 +28,8 @@ public class ADController_G : MonoBehaviour
             // skip the ad.
             if (GameManager.player.m_AdType >= Player.ADType.BannerAndITTalAD)
                 return;
-            WKAdPlacement.showHomePageAd(HomePageAdPlacementId);
-            WKAdPlacement.getHomePageAd(HomePageAdPlacementId, gameObject, MainPanelButtonsEventController_G.interstitialListener);
+            WKAdPlacement.showHomePageAd(HomePageAdMode);
+            WKAdPlacement.getHomePageAd(HomePageAdMode, gameObject, MainPanelButtonsEventController_G.interstitialListener);
         }
         
     }

@@ -7,7 +7,7 @@ using UnityEngine.UI;
 public class ContinuePanelButtonEventController_G : MonoBehaviour
 {
     public static ContinuePanelButtonEventController_G instance;
-    private const int RewardVideoAdPlacementId = WKAdMode.Seq_FB_Admob_FB_Admob_FB_Admob;
+    private const int RewardVideoAdMode = WKAdMode.Seq_FB_Admob_FB_Admob_FB_Admob;
     private float timer = 0;
     private float timer1 = 0;
     private Text score;
@@ -107,7 +107,7 @@ public class ContinuePanelButtonEventController_G : MonoBehaviour
     }
     void OnDisable()
     {
-        TurnplateTurn_G.Instance.isTime = false;
+        TurnplateTurn_G.Instance.isStopped = false;
         KnifeHitControl_G.Instance.canShoot = true;
     }
     /// <summary>
@@ -122,7 +122,7 @@ public class ContinuePanelButtonEventController_G : MonoBehaviour
             {
                 isLoading = true;
             }
-            WKAdPlacement.getRewardVedioAd(gameObject, RewardVideoAdPlacementId, MainPanelButtonsEventController_G.rewardListener);
+            WKAdPlacement.getRewardVedioAd(gameObject, RewardVideoAdMode, MainPanelButtonsEventController_G.rewardListener);
         }
         else
         {

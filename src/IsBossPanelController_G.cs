@@ -44,6 +44,6 @@ public class IsBossPanelController_G : MonoBehaviour
     }
     void OnDisable()
     {
-        TurnplateTurn_G.Instance.isTime = false;
+        TurnplateTurn_G.Instance.isStopped = false;
     }
 }

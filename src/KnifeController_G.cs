@@ -278,7 +278,7 @@ public class KnifeController_G : MonoBehaviour
 
 
 
-            TurnplateTurn_G.Instance.isTime = true;
+            TurnplateTurn_G.Instance.isStopped = true;
 
         }
         #endregion

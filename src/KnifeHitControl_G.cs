@@ -135,7 +135,7 @@ public class KnifeHitControl_G : MonoBehaviour, IPointerDownHandler, IDragHandle
             sliderLindeImage.SetActive(false);
             LoadNextStage_G.Instance.currentStage = GameController_G.Instance.allStages["stage 1"];
             LoadNextStage_G.Instance.nextStage = GameController_G.Instance.allStages["stage 1"];
-            TurnplateTurn_G.Instance.isTime = false;
+            TurnplateTurn_G.Instance.isStopped = false;
             LoadNextStage_G.Instance.LoadStage(LoadNextStage_G.Instance.currentStage);
         };
 
@@ -164,7 +164,7 @@ public class KnifeHitControl_G : MonoBehaviour, IPointerDownHandler, IDragHandle
            sliderLindeImage.SetActive(true);
            LoadNextStage_G.Instance.currentStage = GameController_G.Instance.allStages["stage 1_B"];
            LoadNextStage_G.Instance.nextStage = GameController_G.Instance.allStages["stage 1_B"];
-           TurnplateTurn_G.Instance.isTime = false;
+           TurnplateTurn_G.Instance.isStopped = false;
            LoadNextStage_G.Instance.LoadStage(LoadNextStage_G.Instance.currentStage);
        };
         pointerDownAction = (PointerEventData eventData) =>
@@ -318,7 +318,7 @@ public class KnifeHitControl_G : MonoBehaviour, IPointerDownHandler, IDragHandle
                 GameController_G.Instance.allKnifes[stageInfo.bossKnifeName].UnLock = true;
                 stageInfo.UnLock = true;
             }
-            TurnplateTurn_G.Instance.isTime = true;
+            TurnplateTurn_G.Instance.isStopped = true;
             UIManager_G.instance.GetWidget("BossDefeatedPanel_P", "BossDefeatedPanel_P").SetActive(true);
             onTurnplateUp = true;
             AudioManager_G.Instace.PlayClip("boss clear");
@@ -332,7 +332,7 @@ public class KnifeHitControl_G : MonoBehaviour, IPointerDownHandler, IDragHandle
         currentKnife = CreateKnife().transform;
         if(LoadNextStage_G.Instance.nextStage.isBoss)
         {
-            TurnplateTurn_G.Instance.isTime = true;
+            TurnplateTurn_G.Instance.isStopped = true;
             UIManager_G.instance.GetWidget("IsBoosPanel_P", "IsBoosPanel_P").SetActive(true);
             AudioManager_G.Instace.PlayClip("boss start");
             onTurnplateUp = true;

@@ -15,7 +15,7 @@ public class OnToggleScript : UIhandler
         OnToggle.onValueChanged.AddListener(OnToggleValueChanged);
     }
 
-    private void OnToggleValueChanged(bool arg0)
+    private void OnToggleValueChanged(bool isOn)
     {
 
     }

@@ -11,7 +11,7 @@ using UnityEngine.UI;
 public class PumButtonController_G : MonoBehaviour
 {
     // Ad mode sequence of the reward video, as the other panels request it.
-    private const int RewardVideoAdPlacementId = WKAdMode.Seq_FB_Admob_FB_Admob_FB_Admob;
+    private const int RewardVideoAdMode = WKAdMode.Seq_FB_Admob_FB_Admob_FB_Admob;
 
     /// <summary>
     /// Entries are only ever added, never removed.
@@ -55,10 +55,10 @@ public class PumButtonController_G : MonoBehaviour
             {
                 for (int i = 0; i < allDisablePumButton.Count; i++)
                 {
-                    Image[] arraryPum = allDisablePumButton[i].GetComponentsInChildren<Image>();
-                    for (int j = 0; j < arraryPum.Length; j++)
+                    Image[] images = allDisablePumButton[i].GetComponentsInChildren<Image>();
+                    for (int j = 0; j < images.Length; j++)
                     {
-                        arraryPum[j].material = null;
+                        images[j].material = null;
                     }
                 }
 
@@ -67,10 +67,10 @@ public class PumButtonController_G : MonoBehaviour
             {
                 for (int i = 0; i < allDisablePumButton.Count; i++)
                 {
-                    Image[] arraryPum = allDisablePumButton[i].GetComponentsInChildren<Image>();
-                    for (int j = 0; j < arraryPum.Length; j++)
+                    Image[] images = allDisablePumButton[i].GetComponentsInChildren<Image>();
+                    for (int j = 0; j < images.Length; j++)
                     {
-                        arraryPum[j].material = grayMaterial;
+                        images[j].material = grayMaterial;
                     }
                 }
             }
@@ -84,7 +84,7 @@ public class PumButtonController_G : MonoBehaviour
     {
         ChangeAllPumButtonState(WKVideoAdRequester.VideoExists());
         if (!WKVideoAdRequester.VideoExists())
-            WKAdPlacement.getRewardVedioAd(_gameObject, RewardVideoAdPlacementId, MainPanelButtonsEventController_G.rewardListener);
+            WKAdPlacement.getRewardVedioAd(_gameObject, RewardVideoAdMode, MainPanelButtonsEventController_G.rewardListener);
     }
 
 

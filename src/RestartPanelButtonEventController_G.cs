@@ -5,8 +5,8 @@ using UnityEngine.Events;
 
 public class RestartPanelButtonEventController_G : MonoBehaviour
 {
-    Text bestStage;
-    Text bestScore;
+    Text stageText;
+    Text scoreText;
     Button homeBtn;
     Button restartBtn;
     Button visitBtn;
@@ -19,8 +19,8 @@ public class RestartPanelButtonEventController_G : MonoBehaviour
     {
         allUnLockStage = new List<StageInfo_G>();
         homeBtn = UIManager_G.instance.GetWidget("RestartPanel_P", "HomeButton_FW").GetComponent<Button>();
-        bestStage = UIManager_G.instance.GetWidget("RestartPanel_P", "Stage_FW").GetComponent<Text>();
-        bestScore = UIManager_G.instance.GetWidget("RestartPanel_P", "Score_FW").GetComponent<Text>();
+        stageText = UIManager_G.instance.GetWidget("RestartPanel_P", "Stage_FW").GetComponent<Text>();
+        scoreText = UIManager_G.instance.GetWidget("RestartPanel_P", "Score_FW").GetComponent<Text>();
         restartBtn = UIManager_G.instance.GetWidget("RestartPanel_P", "ReStartButton_FW").GetComponent<Button>();
         knifeShopBtn = UIManager_G.instance.GetWidget("RestartPanel_P", "KnifeShop_FW").GetComponent<Button>();
         ADForAppleBtn = UIManager_G.instance.GetWidget("RestartPanel_P", "MovieButton_FW").GetComponent<Button>();
@@ -37,8 +37,8 @@ public class RestartPanelButtonEventController_G : MonoBehaviour
 
     private void OnEnable()
     {
-        bestScore.text = KnifeHitControl_G.Instance.score.ToString();
-        bestStage.text = "STAGE " + LoadNextStage_G.Instance.stageIndex;
+        scoreText.text = KnifeHitControl_G.Instance.score.ToString();
+        stageText.text = "STAGE " + LoadNextStage_G.Instance.stageIndex;
         //allUnLockStage设置
         if (allUnLockStage.Count > 0)
         {
@@ -100,8 +100,8 @@ public class RestartPanelButtonEventController_G : MonoBehaviour
         }
         else
         {
-            float f = UnityEngine.Random.Range(0, 9);
-            if (f < 2)
+            float roll = UnityEngine.Random.Range(0, 9);
+            if (roll < 2)
             {
                 if (pumBtnState == PumButtonState.OtherMode && ADForAppleBtn.transform.GetChild(KnifeHitControl_G.Instance.gameMode == GameMode.ClassicMode ? 4 : 3).gameObject.activeSelf)
                 {
@@ -110,7 +110,7 @@ public class RestartPanelButtonEventController_G : MonoBehaviour
                 pumBtnState = PumButtonState.OtherMode;
                 return true;
             }
-            else if (f < 5)
+            else if (roll < 5)
             {
                 if (pumBtnState == PumButtonState.KnifeShop)
                 {

@@ -47,7 +47,7 @@ public class SQLiteMannger_G {
     /// <summary>
     /// 执行危险动作失败可能导致的异常
     /// </summary>
-    private void ExecuteException(ExceptionHandle method, string str)
+    private void ExecuteException(ExceptionHandle method, string errorMessage)
     {
         try
         {
@@ -57,15 +57,15 @@ public class SQLiteMannger_G {
         {
             // logMsg has an empty body, so the Unity warning is the only visible trace of a
             // failure.
-            logMsg(str + ": " + e.Message + ": " + e.ToString());
-            UnityEngine.Debug.LogWarning(str + e.ToString());
+            logMsg(errorMessage + ": " + e.Message + ": " + e.ToString());
+            UnityEngine.Debug.LogWarning(errorMessage + e.ToString());
         }
     }
 
     /// <summary>
     /// 执行危险动作失败可能导致的异常的结果
     /// </summary>
-    private T ExecuteException<T>(ExceptionHandle<T> method, string str)
+    private T ExecuteException<T>(ExceptionHandle<T> method, string errorMessage)
     {
         try
         {
@@ -73,8 +73,8 @@ public class SQLiteMannger_G {
         }
         catch (Exception e)
         {
-            logMsg(str + ": " + e.Message + ": " + e.ToString());
-            UnityEngine.Debug.LogWarning(str + e.ToString());
+            logMsg(errorMessage + ": " + e.Message + ": " + e.ToString());
+            UnityEngine.Debug.LogWarning(errorMessage + e.ToString());
             // A failure yields default(T): 0 rows for non-queries and null for scalars.
             return default(T);
         }
@@ -240,10 +240,10 @@ public class SQLiteMannger_G {
                 // entity converters rely on those runtime types.
                 Dictionary<string, object> row = new Dictionary<string, object>();
                 //移动代表一行的字段
-                for (int fiel = 0; fiel < reader.FieldCount; fiel++)
+                for (int column = 0; column < reader.FieldCount; column++)
                 {
                     //添加字段名和值
-                    row.Add(reader.GetName(fiel), reader.GetValue(fiel));
+                    row.Add(reader.GetName(column), reader.GetValue(column));
                 }
                 result.Add(row);
             }

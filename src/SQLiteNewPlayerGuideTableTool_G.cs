@@ -17,8 +17,8 @@ public class SQLiteNewPlayerGuideTableTool_G : SQLiteTool_G
         {
             info = StringToSQLString((string)info);
         }
-        string tableNameValue = attribute + " = " + info.ToString();
-        return SQLUpdateInfo("NewPlayerTable", tableNameValue, sqlCondition);
+        string assignment = attribute + " = " + info.ToString();
+        return SQLUpdateInfo("NewPlayerTable", assignment, sqlCondition);
     }
     public int SQLGetOneInfo(string tableAttribute, string sqlCondition = "")
     {

@@ -63,8 +63,8 @@ public class SQLiteOtherModeTableTool_G : SQLiteTool_G
         List<Dictionary<string, object>> sqlOtherModeInfoList = SQLQueryAllInfo("OtherModeTable", "*", sqlCondition);
         for (int i = 0; i < sqlOtherModeInfoList.Count; i++)
         {
-            Dictionary<string, object> sqlKnifeInfo = sqlOtherModeInfoList[i];
-            OtherModeInfo_G otherMode = OtherModeInfo_G.SqlOtherModeInfoToOtherMode(sqlKnifeInfo);
+            Dictionary<string, object> sqlOtherModeInfo = sqlOtherModeInfoList[i];
+            OtherModeInfo_G otherMode = OtherModeInfo_G.SqlOtherModeInfoToOtherMode(sqlOtherModeInfo);
             otherModeInfoDic.Add(otherMode.name, otherMode);
         }
         return otherModeInfoDic;
@@ -75,8 +75,8 @@ public class SQLiteOtherModeTableTool_G : SQLiteTool_G
         {
             info = StringToSQLString((string)info);
         }
-        string tableNameValue = attribute + " = " + info.ToString();
-        return SQLUpdateInfo("OtherModeTable", tableNameValue, sqlCondition);
+        string assignment = attribute + " = " + info.ToString();
+        return SQLUpdateInfo("OtherModeTable", assignment, sqlCondition);
     }
 
     //static readonly 静态只读属性

@@ -37,7 +37,7 @@ public class SQLiteStageInfoTableTool_G : SQLiteTool_G
     /// </summary>
     public Dictionary<string, StageInfo_G> SQLGetAllStageInfoTableInfo(string sqlCondition)
     {
-        Dictionary<string, StageInfo_G> knifeInfo = new Dictionary<string, StageInfo_G>();
+        Dictionary<string, StageInfo_G> stages = new Dictionary<string, StageInfo_G>();
         // An empty condition selects every row. Keys come from stageName, so two rows with the
         // same name make Add throw, and a failed query yields an empty dictionary.
         List<Dictionary<string, object>> sqlList = SQLQueryAllInfo("StageInfoTable", "*", sqlCondition);
@@ -46,10 +46,10 @@ public class SQLiteStageInfoTableTool_G : SQLiteTool_G
         {
             Dictionary<string, object> stageSQLInfo = sqlList[i];
             StageInfo_G stage = StageInfo_G.SQLStageInfoToStageInfo(stageSQLInfo);
-            knifeInfo.Add(stage.stageName, stage);
+            stages.Add(stage.stageName, stage);
         }
 
-        return knifeInfo;
+        return stages;
     }
 
     /// <summary>
@@ -62,8 +62,8 @@ public class SQLiteStageInfoTableTool_G : SQLiteTool_G
         // update StageInfoTable set UnLock = 1 where StageName = 'x';
         if (info is string)
             info = StringToSQLString(info as string);
-        string condition = attribute + " = " + info.ToString();
-        return SQLUpdateInfo("StageInfoTable", condition, sqlCondition);
+        string assignment = attribute + " = " + info.ToString();
+        return SQLUpdateInfo("StageInfoTable", assignment, sqlCondition);
     }
     public static readonly SQLiteStageInfoTableTool_G Instance = new SQLiteStageInfoTableTool_G("KnifeHitDataBase");
 }
@@ -84,9 +84,9 @@ public class SQLiteTurnModeTableTool_G : SQLiteTool_G
     /// <summary>
     /// 添加一行数据
     /// </summary>
-    public int SQLAddTurnModeTableInfo(TurnModeInfo_G otherMode)
+    public int SQLAddTurnModeTableInfo(TurnModeInfo_G turnMode)
     {
-        return SQLAddInfo("TurnModeTable", TurnModeInfo_G.TurnModeToSqlAttribute(otherMode));
+        return SQLAddInfo("TurnModeTable", TurnModeInfo_G.TurnModeToSqlAttribute(turnMode));
     }
 
     /// <summary>
@@ -94,17 +94,17 @@ public class SQLiteTurnModeTableTool_G : SQLiteTool_G
     /// </summary>
     public Dictionary<string, TurnModeInfo_G> SQLGetAllTurnModeInfoTableInfo(string sqlCondition)
     {
-        Dictionary<string, TurnModeInfo_G> knifeInfo = new Dictionary<string, TurnModeInfo_G>();
+        Dictionary<string, TurnModeInfo_G> turnModes = new Dictionary<string, TurnModeInfo_G>();
         List<Dictionary<string, object>> sqlList = SQLQueryAllInfo("TurnModeTable", "*", sqlCondition);
 
         for (int i = 0; i < sqlList.Count; i++)
         {
             Dictionary<string, object> turnModeSQLInfo = sqlList[i];
             TurnModeInfo_G turnMode = TurnModeInfo_G.SqlTurnModeInfoToTurnMode(turnModeSQLInfo);
-            knifeInfo.Add(turnMode.turnModeName, turnMode);
+            turnModes.Add(turnMode.turnModeName, turnMode);
         }
 
-        return knifeInfo;
+        return turnModes;
     }
 
     /// <summary>
@@ -114,8 +114,8 @@ public class SQLiteTurnModeTableTool_G : SQLiteTool_G
     {
         if (info is string)
             info = StringToSQLString(info as string);
-        string condition = attribute + " = " + info.ToString();
-        return SQLUpdateInfo("TurnModeTable", condition, sqlCondition);
+        string assignment = attribute + " = " + info.ToString();
+        return SQLUpdateInfo("TurnModeTable", assignment, sqlCondition);
     }
     public static readonly SQLiteTurnModeTableTool_G Instance = new SQLiteTurnModeTableTool_G("KnifeHitDataBase");
 }

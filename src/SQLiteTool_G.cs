@@ -92,14 +92,14 @@ public class SQLiteTool_G : SQLiteMannger_G {
     /// <summary>
     /// 删除数据
     /// </summary>
-    public int SQLDeleteInfo(string tableName, string sqlCondition, int from, int to)
+    public int SQLDeleteInfo(string tableName, string sqlCondition, int from, int count)
     {
-        // In LIMIT a, b the second number is a count, not an end index: from 10 and to 5 target
+        // In LIMIT a, b the second number is a count, not an end index: from 10 and count 5 target
         // rows 11 to 15 of the matching set.
         if (sqlCondition != string.Empty)
-            return ExecuteNonQuery(string.Format("delete from {0} where {1} limit {2}, {3};", tableName, sqlCondition, from, to));
+            return ExecuteNonQuery(string.Format("delete from {0} where {1} limit {2}, {3};", tableName, sqlCondition, from, count));
         else
-            return ExecuteNonQuery(string.Format("delete from {0} limit {1}, {2};", tableName, from, to));
+            return ExecuteNonQuery(string.Format("delete from {0} limit {1}, {2};", tableName, from, count));
     }
 
     /// <summary>
@@ -131,12 +131,12 @@ public class SQLiteTool_G : SQLiteMannger_G {
     /// <summary>
     /// 查找数据
     /// </summary>
-    protected List<Dictionary<string, object>> SQLQueryAllInfo(string tableName, string sqlAttribute, string sqlCondition, int from, int to)
+    protected List<Dictionary<string, object>> SQLQueryAllInfo(string tableName, string sqlAttribute, string sqlCondition, int from, int count)
     {
         if (sqlCondition != string.Empty)
-            return ExecuteQuery(string.Format("select {0} from {1} where {2} limit {3}, {4};", sqlAttribute, tableName, sqlCondition, from, to));
+            return ExecuteQuery(string.Format("select {0} from {1} where {2} limit {3}, {4};", sqlAttribute, tableName, sqlCondition, from, count));
         else
-            return ExecuteQuery(string.Format("select {0} from {1} limit {2}, {3};", sqlAttribute, tableName, from, to));
+            return ExecuteQuery(string.Format("select {0} from {1} limit {2}, {3};", sqlAttribute, tableName, from, count));
     }
 
     /// <summary>
@@ -155,12 +155,12 @@ public class SQLiteTool_G : SQLiteMannger_G {
     /// <summary>
     /// 查找数据
     /// </summary>
-    protected List<Dictionary<string, object>> SQLQueryAllInfo(string tableName, string sqlAttribute, string sqlCondition, string sqlOrderAttribute, OrderWay orderWay, int from, int to)
+    protected List<Dictionary<string, object>> SQLQueryAllInfo(string tableName, string sqlAttribute, string sqlCondition, string sqlOrderAttribute, OrderWay orderWay, int from, int count)
     {
         if (sqlCondition != string.Empty)
-            return ExecuteQuery(string.Format("select {0} from {1} where {2} order by {3} {4} limit {5}, {6};", sqlAttribute, tableName, sqlCondition, sqlOrderAttribute, orderWay.ToString(), from, to));
+            return ExecuteQuery(string.Format("select {0} from {1} where {2} order by {3} {4} limit {5}, {6};", sqlAttribute, tableName, sqlCondition, sqlOrderAttribute, orderWay.ToString(), from, count));
         else
-            return ExecuteQuery(string.Format("select {0} from {1} order by {2} {3} limit {4}, {5};", sqlAttribute, tableName, sqlOrderAttribute, orderWay.ToString(), from, to));
+            return ExecuteQuery(string.Format("select {0} from {1} order by {2} {3} limit {4}, {5};", sqlAttribute, tableName, sqlOrderAttribute, orderWay.ToString(), from, count));
     }
 
     /// <summary>

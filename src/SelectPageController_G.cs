@@ -5,13 +5,13 @@ using UnityEngine.UI;
 /// </summary>
 public class SelectPageController_G : MonoBehaviour
 {
-    private Toggle btn;
+    private Toggle toggle;
     void Awake()
     {
-        btn = transform.GetComponent<Toggle>();
-        btn.onValueChanged.AddListener((bool a) =>
+        toggle = transform.GetComponent<Toggle>();
+        toggle.onValueChanged.AddListener((bool isOn) =>
         {
-            if (a)
+            if (isOn)
             {
                 KnifePageMoveController_G.Instance.TargetPage = GameSettingConst_G._PAGE_ALLKINDSKNIFE_startPage[transform.GetSiblingIndex()];
                 KnifePageMoveController_G.Instance.TargetValue = GameSettingConst_G._PAGE_ALLKINDSKNIFE_startPage[transform.GetSiblingIndex()] / 2f;

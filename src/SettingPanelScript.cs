@@ -23,7 +23,7 @@ public class SettingPanelScript : UIhandler
         ADS_ContinueAD_btn = this.GetByComponentName<Button>("ADS_ContinueAD_btn");
         ADS_btn = this.GetByComponentName<Button>("ADS_btn");
         m_backBtn = this.GetByComponentName<Button>("SettingPanelBackBtn");
-        m_backBtn.onClick.AddListener(Onm_backBtnClick);
+        m_backBtn.onClick.AddListener(OnBackBtnClick);
         ADS_ContinueAD_btn.onClick.AddListener(OnADS_ContinueAD_btnClick);
         ADS_btn.onClick.AddListener(OnADS_btnClick);
         OnSoundToggle.onValueChanged.AddListener(OnSoundToggleValueChange);
@@ -39,7 +39,7 @@ public class SettingPanelScript : UIhandler
     /// This only deactivates the panel. It is not destroyed, so reopening it runs no Awake or Start
     /// again.
     /// </summary>
-    private void Onm_backBtnClick()
+    private void OnBackBtnClick()
     {
         gameObject.SetActive(false);
     }
@@ -58,11 +58,11 @@ public class SettingPanelScript : UIhandler
     }
 
     //振动开关
-    private void OnVibrationToggleValueChange(bool arg0)
+    private void OnVibrationToggleValueChange(bool isOn)
     {
         // The stored value is 1 for on and 0 for off. PlayClip in AudioManager_G compares
         // AudioState with 0.
-        if (arg0)
+        if (isOn)
         {
             GameManager.player.ShakeState = 1;
         }
@@ -73,9 +73,9 @@ public class SettingPanelScript : UIhandler
     }
 
     //声音开关
-    void OnSoundToggleValueChange(bool arg0)
+    void OnSoundToggleValueChange(bool isOn)
     {
-        if (arg0)
+        if (isOn)
         {
             GameManager.player.AudioState = 1;
         }

@@ -29,8 +29,8 @@ public class ShowLogTool : MonoBehaviour {
             logQueue.Dequeue();
         }
         m_ShowLog = string.Empty;
-        foreach (string temp in logQueue) {
-            m_ShowLog = m_ShowLog + "\r\n" + temp;
+        foreach (string line in logQueue) {
+            m_ShowLog = m_ShowLog + "\r\n" + line;
         }
     }
 
@@ -43,10 +43,10 @@ public class ShowLogTool : MonoBehaviour {
 
     void OnGUI() {
         if (showFlag) {
-            GUIStyle gUIStyle = new GUIStyle();
-            gUIStyle.fontSize = 20;
-            gUIStyle.normal.textColor = Color.red;
-            GUI.Label(new Rect(0, 0, 1000, 1000), m_ShowLog,gUIStyle);
+            GUIStyle style = new GUIStyle();
+            style.fontSize = 20;
+            style.normal.textColor = Color.red;
+            GUI.Label(new Rect(0, 0, 1000, 1000), m_ShowLog,style);
         }
     }
 }

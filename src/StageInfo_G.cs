@@ -85,12 +85,12 @@ public class StageInfo_G {
             return unLock;
         }
         set {
-            bool unLockTemp = unLock;
+            bool oldUnLock = unLock;
             unLock = value;
 
             // Writes only on a real change, so setting the same value does nothing. The row is
             // matched by StageName, so stages sharing a name would all be updated.
-            if (unLockTemp != unLock && !isDefault)
+            if (oldUnLock != unLock && !isDefault)
                 SQLiteStageInfoTableTool_G.Instance.SQLUpdateStageInfoTableInfo("UnLock", KnifeInfo_G.BoolToInt(unLock), string.Format("{0} = {1}",
                     "StageName", SQLiteTool_G.Instance.StringToSQLString(stageName)));
         }

@@ -43,9 +43,9 @@ public class ToggleScript : MonoBehaviour
         }
     }
 
-    private void OnToggleChanged(bool arg0)
+    private void OnToggleChanged(bool isOn)
     {
-        if (arg0)
+        if (isOn)
         {
             OnBg.gameObject.SetActive(true);
             OffBG.gameObject.SetActive(false);

@@ -9,7 +9,7 @@ public class TurnplateTurn_G : MonoBehaviour
     public static TurnplateTurn_G Instance;
 
     [HideInInspector]
-    public Quaternion originalTra1;
+    public Quaternion originalRotation;
 
     Quaternion old;
     Quaternion end;
@@ -23,7 +23,7 @@ public class TurnplateTurn_G : MonoBehaviour
     bool correction = false;
 
     [HideInInspector]
-    public bool isTime = false;
+    public bool isStopped = false;
 
     TurnModeInfo_G currentTurnMode;
     List<string> turn;
@@ -50,7 +50,7 @@ public class TurnplateTurn_G : MonoBehaviour
 
     private void FixedUpdate()
     {
-        if (isTime)
+        if (isStopped)
         {
             return;
         }
@@ -58,7 +58,7 @@ public class TurnplateTurn_G : MonoBehaviour
         if(int.Parse(currentTurn[4]) == 0 && correction2)
         {
             // 初始角速度为0, 纠正角度
-            originalTra1 = transform.rotation;
+            originalRotation = transform.rotation;
             correction2 = false;
         }
 
@@ -131,7 +131,7 @@ public class TurnplateTurn_G : MonoBehaviour
             if (correction1)
             {
                 old = transform.rotation;
-                end = Quaternion.Euler(new Vector3(0, 0, float.Parse(currentTurn[5], CultureInfo.InvariantCulture) + originalTra1.eulerAngles.z));
+                end = Quaternion.Euler(new Vector3(0, 0, float.Parse(currentTurn[5], CultureInfo.InvariantCulture) + originalRotation.eulerAngles.z));
                 offset = Mathf.Abs(end.eulerAngles.z - old.eulerAngles.z);
                 correction1 = false;
             }
@@ -184,11 +184,11 @@ public class TurnplateTurn_G : MonoBehaviour
     {
         currentTurnMode = GameController_G.Instance.allTurnMode.ContainsKey(turnModeName) ? GameController_G.Instance.allTurnMode[turnModeName] : new TurnModeInfo_G(string.Empty, "0_100_1.8_0_0_90/");
         
-        string[] a = currentTurnMode.turnMode.Split('/');
+        string[] turnTexts = currentTurnMode.turnMode.Split('/');
         turn.Clear();
-        for (int i = 0; i < (a.Length - 1); ++i)
+        for (int i = 0; i < (turnTexts.Length - 1); ++i)
         {
-            turn.Add(a[i]);
+            turn.Add(turnTexts[i]);
         }
         ReTurn();
     }
@@ -204,6 +204,6 @@ public class TurnplateTurn_G : MonoBehaviour
         currentStage = 0;
         currentTurn = turn[currentStage].Split('_');
         currentSpeed = float.Parse(currentTurn[0], CultureInfo.InvariantCulture);
-        originalTra1 = transform.rotation;
+        originalRotation = transform.rotation;
     }
 }

@@ -81,10 +81,10 @@ public class UIEventController_G : MonoBehaviour {
         }
     }
 
-    public void ChangeImageSprite(Sprite image) {
-        Image _image = transform.GetComponent<Image>();
-        if(_image != null) {
-            _image.sprite = image;
+    public void ChangeImageSprite(Sprite sprite) {
+        Image image = transform.GetComponent<Image>();
+        if(image != null) {
+            image.sprite = sprite;
         }
     }
 

@@ -76,9 +76,9 @@ public class WKAdContainer
             mode = WKAdMode.removeFBAdsFromMode(mode);
         }
         List<int> orders = WKAdMode.getAdModeSequence(mode);
-        foreach (int num in orders)
+        foreach (int adMode in orders)
         {
-            switch (num)
+            switch (adMode)
             {
                 case WKAdMode.Mode_FB_CPM1:
                     isSuccess = showInterstitialFBAd(fbAdIdCPM1);
@@ -242,9 +242,9 @@ public class WKAdContainer
     {
         bool isSuccess = false;
         List<int> orders = WKAdMode.getAdModeSequence(mode);
-        foreach (int num in orders)
+        foreach (int adMode in orders)
         {
-            switch (num)
+            switch (adMode)
             {
                 case WKAdMode.Mode_FB_CPM1:
                     isSuccess = showRewardVedioFBAd(fbAdIdCPM1);

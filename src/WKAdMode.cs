@@ -53,14 +53,14 @@ public class WKAdMode
     {
         List<int> orders = new List<int>();
 
-        int removed = 0;
-        int pre = mode;
+        int adMode = 0;
+        int rest = mode;
         for (int i = 0; i < 16; ++i)
         {
-            removed = pre & 0xF;
-            orders.Add(removed);
-            pre >>= 4;
-            if (pre == 0)
+            adMode = rest & 0xF;
+            orders.Add(adMode);
+            rest >>= 4;
+            if (rest == 0)
             {
                 break;
             }

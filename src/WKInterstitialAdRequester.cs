@@ -91,12 +91,12 @@ public class WKInterstitialAdRequester {
 		admobInterstitialAd.OnAdFailedToLoad += delegate (object sender, AdFailedToLoadEventArgs args) {
 			ShowLogTool.WriteInLogQueue("Admob request fail：" + args.Message);
 			admobInterstitialAd.Destroy();
-			string fbFailAdUnitId = currentLayer.adId;
+			string failedAdUnitId = currentLayer.adId;
 			currentLayer = currentLayer.nextStage;
 			if (currentLayer == null) {
 				ShowLogTool.WriteInLogQueue("currentStage == null");
 				if (this.adListener != null) {
-					this.adListener.OnAdFailedToLoad(sender, fbFailAdUnitId, args.Message);
+					this.adListener.OnAdFailedToLoad(sender, failedAdUnitId, args.Message);
 				}
 				return;
 			}
@@ -166,11 +166,11 @@ public class WKInterstitialAdRequester {
 		fbInterstitialAd.InterstitialAdDidFailWithError = delegate (string error) {
 			ShowLogTool.WriteInLogQueue("FB ad failed: " + error);
 			fbInterstitialAd.Dispose();
-			string fbFailAdUnitId = currentLayer.adId;
+			string failedAdUnitId = currentLayer.adId;
 			currentLayer = currentLayer.nextStage;
 			if (currentLayer == null) {
 				if (this.adListener != null) {
-					this.adListener.OnAdFailedToLoad(null, fbFailAdUnitId, error);
+					this.adListener.OnAdFailedToLoad(null, failedAdUnitId, error);
 				}
 				return;
 			}

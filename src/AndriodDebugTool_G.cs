@@ -3,7 +3,7 @@ using UnityEngine;
 public class AndriodDebugTool_G : MonoBehaviour
 {
     private string m_logs;
-    private bool Log;     //设为true 显示debug窗口
+    private bool showLog;     //设为true 显示debug窗口
     private Vector2 m_scroll;
 
     private GUIStyle style;
@@ -18,7 +18,7 @@ public class AndriodDebugTool_G : MonoBehaviour
         style.normal.textColor = Color.red;
         style.fontSize = 35;    //当然，这是字体大小
 
-        Log = true;
+        showLog = true;
     }
 
     internal void OnDisable()
@@ -38,7 +38,7 @@ public class AndriodDebugTool_G : MonoBehaviour
 
     internal void OnGUI()
     {
-        if (!Log)
+        if (!showLog)
         {
             return;
         }

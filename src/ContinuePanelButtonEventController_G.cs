@@ -8,8 +8,8 @@ public class ContinuePanelButtonEventController_G : MonoBehaviour
 {
     public static ContinuePanelButtonEventController_G instance;
     private const int RewardVideoAdMode = WKAdMode.Seq_FB_Admob_FB_Admob_FB_Admob;
-    private float timer = 0;
-    private float timer1 = 0;
+    private float tickTimer = 0;
+    private float elapsedTime = 0;
     private Text score;
     private Transform stageHead;
     private Text currentStage;
@@ -73,8 +73,8 @@ public class ContinuePanelButtonEventController_G : MonoBehaviour
         restartBtn.gameObject.SetActive(false);
         remaindTime.text = GameSettingConst_G._CONTINUE_CONTINUEWAIT_time.ToString();
         circle.fillAmount = 1;
-        timer1 = 0;
-        timer = 0;
+        elapsedTime = 0;
+        tickTimer = 0;
         LoadNextStage_G.Instance.DeployStageHead(stageHead);
     }
     /// <summary>
@@ -91,19 +91,19 @@ public class ContinuePanelButtonEventController_G : MonoBehaviour
             GiveUp();
             return;
         }
-        if (timer >= 1)
+        if (tickTimer >= 1)
         {
             remaindTime.text = (int.Parse(remaindTime.text) - 1).ToString();
             AudioManager_G.Instace.PlayClip("time");
-            timer--;
+            tickTimer--;
         }
-        if (!restartBtn.gameObject.activeSelf && timer1 >= 3)
+        if (!restartBtn.gameObject.activeSelf && elapsedTime >= 3)
         {
             restartBtn.gameObject.SetActive(true);
         }
-        timer += Time.deltaTime;
-        timer1 += Time.deltaTime;
-        circle.fillAmount = (GameSettingConst_G._CONTINUE_CONTINUEWAIT_time - timer1) / GameSettingConst_G._CONTINUE_CONTINUEWAIT_time;
+        tickTimer += Time.deltaTime;
+        elapsedTime += Time.deltaTime;
+        circle.fillAmount = (GameSettingConst_G._CONTINUE_CONTINUEWAIT_time - elapsedTime) / GameSettingConst_G._CONTINUE_CONTINUEWAIT_time;
     }
     void OnDisable()
     {

@@ -15,7 +15,7 @@ public class DoubleHitControl_G : MonoBehaviour
     public static HitGrade hitGrade;
     private static Transform gradeImage;
     static RectTransform hitCounts;
-    static RectTransform text;
+    static RectTransform hitsLabel;
     static Transform grade;
     private static HitGrade lastGrade=HitGrade.SSS;
     private static UnityAction<float> getHit;
@@ -27,7 +27,7 @@ public class DoubleHitControl_G : MonoBehaviour
         doubleHitQue = new Queue<float>();
         gradeImage = UIManager_G.instance.GetWidget("StagePanel_P", "GradeBG_FW").transform;
         hitCounts = gradeImage.GetChild(1).GetComponent<RectTransform>();
-        text = gradeImage.GetChild(0).GetComponent<RectTransform>();
+        hitsLabel = gradeImage.GetChild(0).GetComponent<RectTransform>();
         grade = gradeImage.GetChild(2);
     }
     private void OnEnable()
@@ -90,7 +90,7 @@ public class DoubleHitControl_G : MonoBehaviour
                 lastGrade = hitGrade;
                 grade.GetComponent<Image>().sprite = GameObjectResourcesConst_G.allGradeImage[hitGrade] != null? GameObjectResourcesConst_G.allGradeImage[hitGrade] : GameObjectResourcesConst_G.allGradeImage[HitGrade.A];
                 hitCounts.anchoredPosition3D = new Vector3(50f + grade.transform.GetComponent<Image>().sprite.rect.width + 28f + hitCounts.sizeDelta.x * hitCounts.pivot.x, hitCounts.anchoredPosition3D.y, hitCounts.anchoredPosition3D.z);
-                text.anchoredPosition3D = new Vector3(50f + grade.transform.GetComponent<Image>().sprite.rect.width + 28f + hitCounts.sizeDelta.x + 16f + text.sizeDelta.x * text.pivot.x, text.anchoredPosition3D.y, text.anchoredPosition3D.z);
+                hitsLabel.anchoredPosition3D = new Vector3(50f + grade.transform.GetComponent<Image>().sprite.rect.width + 28f + hitCounts.sizeDelta.x + 16f + hitsLabel.sizeDelta.x * hitsLabel.pivot.x, hitsLabel.anchoredPosition3D.y, hitsLabel.anchoredPosition3D.z);
             }
             hitCounts.gameObject.SetActive(true);
             if (!gradeImage.gameObject.activeSelf)
@@ -133,7 +133,7 @@ public class DoubleHitControl_G : MonoBehaviour
                 lastGrade = hitGrade;
                 grade.GetComponent<Image>().sprite = GameObjectResourcesConst_G.allGradeImage[hitGrade] != null ? GameObjectResourcesConst_G.allGradeImage[hitGrade] : GameObjectResourcesConst_G.allGradeImage[HitGrade.A];
                 hitCounts.anchoredPosition3D = new Vector3(50f + grade.transform.GetComponent<Image>().sprite.rect.width + 28f + hitCounts.sizeDelta.x * hitCounts.pivot.x, hitCounts.anchoredPosition3D.y, hitCounts.anchoredPosition3D.z);
-                text.anchoredPosition3D = new Vector3(50f + grade.transform.GetComponent<Image>().sprite.rect.width + 28f + hitCounts.sizeDelta.x + 16f + text.sizeDelta.x * text.pivot.x, text.anchoredPosition3D.y, text.anchoredPosition3D.z);
+                hitsLabel.anchoredPosition3D = new Vector3(50f + grade.transform.GetComponent<Image>().sprite.rect.width + 28f + hitCounts.sizeDelta.x + 16f + hitsLabel.sizeDelta.x * hitsLabel.pivot.x, hitsLabel.anchoredPosition3D.y, hitsLabel.anchoredPosition3D.z);
             }
             hitCounts.gameObject.SetActive(true);
             if (!gradeImage.gameObject.activeSelf)

@@ -34,35 +34,35 @@ public class GameController_G : MonoBehaviour
 		Input.multiTouchEnabled = false;
 		Application.runInBackground = false;
 		// The launch count sits in the EnterGameIndex column of the new-player table.
-		int index = SQLiteNewPlayerGuideTableTool_G.Instance.SQLGetOneInfo("EnterGameIndex", "");
+		int enterGameIndex = SQLiteNewPlayerGuideTableTool_G.Instance.SQLGetOneInfo("EnterGameIndex", "");
 		// The comparison uses the value before the increment. A stored 1 runs the XML sync and
 		// then writes 2. A stored 0 skips the sync and writes 1. So the sync runs only on the
 		// launch that reads 1.
-		if (index++ == 1)
+		if (enterGameIndex++ == 1)
 		{
-			List<StageInfo_G> allStages = NormalSingleton<XMLToolScript>.Instance.AnalysisStageXml("NewStage");
-			List<TurnModeInfo_G> allTurnModes = NormalSingleton<XMLToolScript>.Instance.AnalysisTurnModeXml("Newturnmode");
-			List<OtherModeInfo_G> allOtherModes = NormalSingleton<XMLToolScript>.Instance.AnalysisOtherModeXml("NewOtherMode");
-			for (int i = 0; i < allStages.Count; i++)
+			List<StageInfo_G> xmlStages = NormalSingleton<XMLToolScript>.Instance.AnalysisStageXml("NewStage");
+			List<TurnModeInfo_G> xmlTurnModes = NormalSingleton<XMLToolScript>.Instance.AnalysisTurnModeXml("Newturnmode");
+			List<OtherModeInfo_G> xmlOtherModes = NormalSingleton<XMLToolScript>.Instance.AnalysisOtherModeXml("NewOtherMode");
+			for (int i = 0; i < xmlStages.Count; i++)
 			{
 				// Each row is matched by its StageName, quoted through StringToSQLString, and only
 				// VictoryKnifeCount is overwritten.
-				SQLiteStageInfoTableTool_G.Instance.SQLUpdateStageInfoTableInfo("VictoryKnifeCount", allStages[i].victoryKnifeCount, string.Format("{0} = {1}", "StageName", SQLiteTool_G.Instance.StringToSQLString(allStages[i].stageName)));
+				SQLiteStageInfoTableTool_G.Instance.SQLUpdateStageInfoTableInfo("VictoryKnifeCount", xmlStages[i].victoryKnifeCount, string.Format("{0} = {1}", "StageName", SQLiteTool_G.Instance.StringToSQLString(xmlStages[i].stageName)));
 			}
-			for (int i = 0; i < allTurnModes.Count; i++)
+			for (int i = 0; i < xmlTurnModes.Count; i++)
 			{
-				SQLiteTurnModeTableTool_G.Instance.SQLUpdateTurnModeInfoTableInfo("TurnMode", allTurnModes[i].turnMode, string.Format("{0} = {1}", "TurnModeName", SQLiteTool_G.Instance.StringToSQLString(allTurnModes[i].turnModeName)));
+				SQLiteTurnModeTableTool_G.Instance.SQLUpdateTurnModeInfoTableInfo("TurnMode", xmlTurnModes[i].turnMode, string.Format("{0} = {1}", "TurnModeName", SQLiteTool_G.Instance.StringToSQLString(xmlTurnModes[i].turnModeName)));
 			}
-			for (int i = 0; i < allOtherModes.Count; i++)
+			for (int i = 0; i < xmlOtherModes.Count; i++)
 			{
 				// Two separate updates on the same name filter write both the knife count and the
 				// knife positions.
-				SQLiteOtherModeTableTool_G.Instance.SQLUpdateOtherModeInfoTableInfo("OtherModeKnifeCount", allOtherModes[i].knifeCount, string.Format("{0} = {1}", "OtherModeName", SQLiteTool_G.Instance.StringToSQLString(allOtherModes[i].name)));
-				SQLiteOtherModeTableTool_G.Instance.SQLUpdateOtherModeInfoTableInfo("OtherModeKnifePos", allOtherModes[i].knifePos, string.Format("{0} = {1}", "OtherModeName", SQLiteTool_G.Instance.StringToSQLString(allOtherModes[i].name)));
+				SQLiteOtherModeTableTool_G.Instance.SQLUpdateOtherModeInfoTableInfo("OtherModeKnifeCount", xmlOtherModes[i].knifeCount, string.Format("{0} = {1}", "OtherModeName", SQLiteTool_G.Instance.StringToSQLString(xmlOtherModes[i].name)));
+				SQLiteOtherModeTableTool_G.Instance.SQLUpdateOtherModeInfoTableInfo("OtherModeKnifePos", xmlOtherModes[i].knifePos, string.Format("{0} = {1}", "OtherModeName", SQLiteTool_G.Instance.StringToSQLString(xmlOtherModes[i].name)));
 			}
 		}
 		// The incremented count is written back on every launch, whether or not the sync ran.
-		SQLiteNewPlayerGuideTableTool_G.Instance.SQLUpdateNewPlayerTableInfo("EnterGameIndex", index, "");
+		SQLiteNewPlayerGuideTableTool_G.Instance.SQLUpdateNewPlayerTableInfo("EnterGameIndex", enterGameIndex, "");
 		allKnifes = SQLiteKnifeInfoTableTool_G.Instance.SQLGetAllKnifeInfoTableInfo("");
 		allStages = SQLiteStageInfoTableTool_G.Instance.SQLGetAllStageInfoTableInfo("");
 		allOtherMode = SQLiteOtherModeTableTool_G.Instance.SQLGetAllOtherModeInfoTableInfo("");
@@ -132,17 +132,17 @@ public class GameController_G : MonoBehaviour
 		// The loop ends with the highest-indexed active child, which is treated as the top window.
 		if (Input.GetKeyDown(KeyCode.Escape))
 		{
-			int index = -1;
+			int topIndex = -1;
 			for (int i = 0; i < transform.childCount; i++)
 			{
 				if (transform.GetChild(i).gameObject.activeSelf)
 				{
-					index = transform.GetChild(i).GetSiblingIndex();
+					topIndex = transform.GetChild(i).GetSiblingIndex();
 				}
 			}
 			// The quit dialog opens only when that top index equals the main panel's sibling
 			// index.
-			if (index == UIManager_G.instance.GetWidget("MainPanel_P", "MainPanel_P").transform.GetSiblingIndex())
+			if (topIndex == UIManager_G.instance.GetWidget("MainPanel_P", "MainPanel_P").transform.GetSiblingIndex())
 			{
 				PopUpWindowsController_G.instance.PopUpWindows("QuitGamePanel_P", WindowsKind.windowsOff);
 			}

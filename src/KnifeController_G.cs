@@ -259,15 +259,15 @@ public class KnifeController_G : MonoBehaviour
             rigidby.velocity = new Vector3( speedx, GameSettingConst_G._STAGE_KNIFEFALL_speed, 0 );
             rigidby.mass = GameSettingConst_G._STAGE_KNIFE_mass;
 
-            float force = Random.Range(-GameSettingConst_G._STAGE_KNIFEFALL_torque, GameSettingConst_G._STAGE_KNIFEFALL_torque);
-            if (Mathf.Abs(force) <= 8.0f)
+            float torque = Random.Range(-GameSettingConst_G._STAGE_KNIFEFALL_torque, GameSettingConst_G._STAGE_KNIFEFALL_torque);
+            if (Mathf.Abs(torque) <= 8.0f)
             {
-                if (force > 0) force = 3.0f;
-                else force = -3.0f;
+                if (torque > 0) torque = 3.0f;
+                else torque = -3.0f;
             }
 
 
-            rigidby.AddTorque(force, ForceMode2D.Impulse);
+            rigidby.AddTorque(torque, ForceMode2D.Impulse);
             isOther = true;
 
             if (isOver)
@@ -361,14 +361,14 @@ public class KnifeController_G : MonoBehaviour
                 knife.GetComponent<Rigidbody2D>().velocity = 
                     Vector3.up * GameSettingConst_G._STAGE_KNIFEFALL_speed * Random.Range(0.8f, 1.2f);
 
-                float force = Random.Range(-10.0f, 10.0f);
-                if (Mathf.Abs(force) <= 5.0f)
+                float torque = Random.Range(-10.0f, 10.0f);
+                if (Mathf.Abs(torque) <= 5.0f)
                 {
-                    if (force > 0) force = 5.0f;
-                    else force = -5.0f;
+                    if (torque > 0) torque = 5.0f;
+                    else torque = -5.0f;
                 }
 
-                knife.GetComponent<Rigidbody2D>().AddTorque(force, ForceMode2D.Impulse);
+                knife.GetComponent<Rigidbody2D>().AddTorque(torque, ForceMode2D.Impulse);
 
                 knife.GetComponent<Rigidbody2D>()
                     .AddForce (

@@ -16,22 +16,22 @@ public class KnifeDefaultInfoDeploy_G : MonoBehaviour
         {
             if (enumerator.MoveNext())
             {
-                KnifeInfo_G currentKnifeIcon = enumerator.Current.Value;
-                Image knifeImageBG = GetKnifeImageBGbyKnife(currentKnifeIcon).GetComponent<Image>();
-                Image knifeImage = GetKnifeImageByKnife(currentKnifeIcon).GetComponent<Image>();
+                KnifeInfo_G knifeInfo = enumerator.Current.Value;
+                Image knifeImageBG = GetKnifeImageBGbyKnife(knifeInfo).GetComponent<Image>();
+                Image knifeImage = GetKnifeImageByKnife(knifeInfo).GetComponent<Image>();
 
                 KnifeImageClickEvent_G currentKnifeClickEvent = knifeImage.transform.GetComponent<KnifeImageClickEvent_G>();
-                currentKnifeClickEvent.currentKnife = currentKnifeIcon;
+                currentKnifeClickEvent.currentKnife = knifeInfo;
 
-                if (currentKnifeIcon.UnLock)
+                if (knifeInfo.UnLock)
                 {
-                    knifeImage.sprite = GameObjectResourcesConst_G.allKnifeImage_shop[currentKnifeIcon.knifeName];
+                    knifeImage.sprite = GameObjectResourcesConst_G.allKnifeImage_shop[knifeInfo.knifeName];
                     knifeImageBG.color = GameObjectResourcesConst_G._KNIFESHOP_KNIFEIMAGEBG_UNLOCK_color;
                 }
                 else
                 {
                     knifeImageBG.color = GameObjectResourcesConst_G._KNIFESHOP_KNIFEIMAGEBG_LOCK_color;
-                    knifeImage.sprite = GameObjectResourcesConst_G.allKnifeShadow[currentKnifeIcon.knifeName];
+                    knifeImage.sprite = GameObjectResourcesConst_G.allKnifeShadow[knifeInfo.knifeName];
                 }
             }
         }

@@ -215,10 +215,10 @@ public class KnifeHitControl_G : MonoBehaviour, IPointerDownHandler, IDragHandle
             {
                 pos = new Vector2(Mathf.Sin(20f * Mathf.Deg2Rad), -Mathf.Cos(20f * Mathf.Deg2Rad));
             }
-            Vector2 pos1 = (Vector2)(Camera.main.WorldToScreenPoint(currentKnife.position) - Camera.main.WorldToScreenPoint(LoadNextStage_G.Instance.currentTurnplate.position)).normalized;
-            float angle = Vector2.Angle(pos1, pos);
+            Vector2 knifeDirection = (Vector2)(Camera.main.WorldToScreenPoint(currentKnife.position) - Camera.main.WorldToScreenPoint(LoadNextStage_G.Instance.currentTurnplate.position)).normalized;
+            float angle = Vector2.Angle(knifeDirection, pos);
             
-            if(pos.x < pos1.x)
+            if(pos.x < knifeDirection.x)
             {
                 angle = -angle;
             }

@@ -44,9 +44,9 @@ public class LeaderBoard {
         ShowLogTool.WriteInLogQueue("LogIn Pass");
         Social.Active.Authenticate(Social.localUser, GPAuthCallback);
     }
-    private void GPAuthCallback(bool obj) {
-        ShowLogTool.WriteInLogQueue("success:" + obj);
-        if (obj) {
+    private void GPAuthCallback(bool success) {
+        ShowLogTool.WriteInLogQueue("success:" + success);
+        if (success) {
             isLogged = true;
             ReportScore(GameManager.player.MaxScore,m_HightScore_ID);
             ReportScore(GameManager.player.MaxStage,m_Stage_ID);
@@ -76,12 +76,12 @@ public class LeaderBoard {
             ShowLeaderboard();
         }
     }
-    public void ReportScore(long HighScore, string googlePlayLeaderboardID) {
-        Social.ReportScore(HighScore, googlePlayLeaderboardID, (bool success) => {
+    public void ReportScore(long score, string googlePlayLeaderboardID) {
+        Social.ReportScore(score, googlePlayLeaderboardID, (bool success) => {
             if (success) {
-                ShowLogTool.WriteInLogQueue("分数" + HighScore + "," + googlePlayLeaderboardID + "处理成功");
+                ShowLogTool.WriteInLogQueue("分数" + score + "," + googlePlayLeaderboardID + "处理成功");
             } else {
-                ShowLogTool.WriteInLogQueue("分数" + HighScore + "," + googlePlayLeaderboardID + "处理失败");
+                ShowLogTool.WriteInLogQueue("分数" + score + "," + googlePlayLeaderboardID + "处理失败");
             }
         });
     }

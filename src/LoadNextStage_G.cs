@@ -100,15 +100,15 @@ public class LoadNextStage_G : MonoBehaviour
             return nextStage;
         }
         // 如果当前关的下一个关卡名字分割后长度等于1
-        string[] a = currentStage.nextStageName.Split('/');
-        if (a.Length == 1)
+        string[] nextStageNames = currentStage.nextStageName.Split('/');
+        if (nextStageNames.Length == 1)
         {
             nextStage = GameController_G.Instance.allStages[currentStage.nextStageName];
             return nextStage;
         }
-        int random = Random.Range(0, a.Length - 1);
-        nextStage = GameController_G.Instance.allStages[a[random]];
-        nextStage.nextStageName = a[a.Length-1];
+        int random = Random.Range(0, nextStageNames.Length - 1);
+        nextStage = GameController_G.Instance.allStages[nextStageNames[random]];
+        nextStage.nextStageName = nextStageNames[nextStageNames.Length-1];
 
         return nextStage;
     }
@@ -158,21 +158,21 @@ public class LoadNextStage_G : MonoBehaviour
             currentOtherMode = GameController_G.Instance.allOtherMode[otherModes[0]];
         }
 
-        string[] tmp = currentOtherMode.knifePos.Split('_');
+        string[] knifeAngles = currentOtherMode.knifePos.Split('_');
         for (int i = 0; i < currentOtherMode.knifeCount; i++)
         {
             var go = ObjectPoolTool_G.Instance.SpawnOtherKnife();
-            SetOtherPos(float.Parse(tmp[i]), go.transform);
-            go.GetComponent<RectTransform>().localRotation = Quaternion.Euler(new Vector3(0, 0, 180-float.Parse(tmp[i])));
+            SetOtherPos(float.Parse(knifeAngles[i]), go.transform);
+            go.GetComponent<RectTransform>().localRotation = Quaternion.Euler(new Vector3(0, 0, 180-float.Parse(knifeAngles[i])));
             KnifeHitControl_G.Instance.allOtherKnifes.Add(go);
         }
 
-        string[] tmp1 = currentOtherMode.applePos.Split('_');
+        string[] appleAngles = currentOtherMode.applePos.Split('_');
         for (int i = 0; i < currentOtherMode.appleCount; i++)
         {
             var go = ObjectPoolTool_G.Instance.SpawnApple();
-            SetApplePos(float.Parse(tmp1[i]), go.transform);
-            go.GetComponent<RectTransform>().localRotation = Quaternion.Euler(new Vector3(0, 0, -float.Parse(tmp1[i])));
+            SetApplePos(float.Parse(appleAngles[i]), go.transform);
+            go.GetComponent<RectTransform>().localRotation = Quaternion.Euler(new Vector3(0, 0, -float.Parse(appleAngles[i])));
 
             if (InRange(0f, 1f, GameManager.player.GoldGua))
             {

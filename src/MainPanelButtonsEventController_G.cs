@@ -33,7 +33,7 @@ public class MainPanelButtonsEventController_G : MonoBehaviour
 	{
 		PumButtonController_G.ChangeAllPumButtonState ();
 	};
-	private static WKAdLoadedEventHandler adLoaded = delegate ( object sender, string reward )
+	private static WKAdLoadedEventHandler adLoaded = delegate ( object sender, string adId )
 	{
 		PumButtonController_G.ChangeAllPumButtonState ();
 	};
@@ -61,7 +61,7 @@ public class MainPanelButtonsEventController_G : MonoBehaviour
 		LoadingPanel.m_LoadingPanel.SetActive(false);
 	 };
 
-	private static WKEventHandler adOpening = delegate ( System.Object sender, System.EventArgs rewardListener )
+	private static WKEventHandler adOpening = delegate ( System.Object sender, System.EventArgs e )
 	{
 		ADController_G.instance.deathIndex = 0;
 	};

@@ -53,32 +53,32 @@ public class ObjectPoolTool_G
     public GameObject SpawnOtherKnife()
     {
         objPoolMgr.objOperation = null;
-        GameObject shootKnifeObj = objPoolMgr.SpawnObject("OtherKnife");
-        shootKnifeObj.GetComponent<Collider2D>().enabled = true;
-        return shootKnifeObj;
+        GameObject otherKnifeObj = objPoolMgr.SpawnObject("OtherKnife");
+        otherKnifeObj.GetComponent<Collider2D>().enabled = true;
+        return otherKnifeObj;
     }
     public GameObject SpawnApple()
     {
         objPoolMgr.objOperation = null;
-        GameObject shootKnifeObj = objPoolMgr.SpawnObject("Apple");
-        shootKnifeObj.GetComponent<Image>().enabled = true;
-        shootKnifeObj.GetComponent<Collider2D>().enabled = true;
-        return shootKnifeObj;
+        GameObject appleObj = objPoolMgr.SpawnObject("Apple");
+        appleObj.GetComponent<Image>().enabled = true;
+        appleObj.GetComponent<Collider2D>().enabled = true;
+        return appleObj;
     }
     public GameObject SpawnTurnplate()
     {
         objPoolMgr.objOperation = null;
-        GameObject shootKnifeObj = objPoolMgr.SpawnObject("Turnplate");
-        if (shootKnifeObj.transform.parent == null)
+        GameObject turnplateObj = objPoolMgr.SpawnObject("Turnplate");
+        if (turnplateObj.transform.parent == null)
         {
-            shootKnifeObj.transform.SetParent(UIManager_G.instance.GetWidget("StagePanel_P", "StagePanel_P").transform);
-            shootKnifeObj.transform.GetComponent<RectTransform>().localScale = Vector3.one;
-            shootKnifeObj.transform.GetComponent<RectTransform>().localRotation = Quaternion.Euler(Vector3.zero);
-            shootKnifeObj.GetComponent<RectTransform>().anchoredPosition3D = new Vector3(0, 332, 0);
-            shootKnifeObj.transform.SetAsFirstSibling();
-            LoadNextStage_G.Instance.currentTurnplateImage = shootKnifeObj.transform.GetChild(0).GetComponent<Image>();
+            turnplateObj.transform.SetParent(UIManager_G.instance.GetWidget("StagePanel_P", "StagePanel_P").transform);
+            turnplateObj.transform.GetComponent<RectTransform>().localScale = Vector3.one;
+            turnplateObj.transform.GetComponent<RectTransform>().localRotation = Quaternion.Euler(Vector3.zero);
+            turnplateObj.GetComponent<RectTransform>().anchoredPosition3D = new Vector3(0, 332, 0);
+            turnplateObj.transform.SetAsFirstSibling();
+            LoadNextStage_G.Instance.currentTurnplateImage = turnplateObj.transform.GetChild(0).GetComponent<Image>();
         }
-        return shootKnifeObj;
+        return turnplateObj;
     }
 
     public GameObject SpawnKnifeSign(Transform parent)
@@ -104,19 +104,19 @@ public class ObjectPoolTool_G
     public GameObject SpawnMoveUpText(string content, Color color, int size)
     {
         objPoolMgr.objOperation = null;
-        GameObject signKnifeObj = objPoolMgr.SpawnObject("MoveUpText");
-        Text text = signKnifeObj.GetComponent<Text>();
+        GameObject moveUpTextObj = objPoolMgr.SpawnObject("MoveUpText");
+        Text text = moveUpTextObj.GetComponent<Text>();
         text.text = content;
         text.fontSize = size;
         text.color = color;
-        return signKnifeObj;
+        return moveUpTextObj;
     }
     public GameObject SpawnUniversalUI(string name, Transform target)
     {
         objPoolMgr.objOperation = null;
-        GameObject signKnifeObj = objPoolMgr.SpawnObject(name);
-        signKnifeObj.transform.SetParent(target, false);
-        return signKnifeObj;
+        GameObject uiObj = objPoolMgr.SpawnObject(name);
+        uiObj.transform.SetParent(target, false);
+        return uiObj;
     }
     public void RecycleKnife(GameObject knife)
     {
